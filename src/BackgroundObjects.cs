@@ -28,6 +28,7 @@ public class BackgroundObjects : MonoBehaviour
 	{
 		if(move)
 		{
+			ObstacleMovement();
 		}
 	}
 
