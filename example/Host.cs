@@ -21,6 +21,9 @@ public partial class Host
 		Engine.Levels.Clear();
 		Engine.Levels[0] = BuildTitle;
 		Engine.Levels[1] = BuildLevelSelect;
+		Engine.Levels[2] = BuildIntro;
+		Engine.Levels[3] = BuildStory1;
+		Engine.Levels[4] = BuildStory2;
 	}
 
 	public void Load(int level)

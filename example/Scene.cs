@@ -1,4 +1,6 @@
 //The host's tools for building a level's objects, as a saved level would hold them.
+using System;
+using System.IO;
 using UnityEngine;
 
 public partial class Host
@@ -49,7 +51,7 @@ public partial class Host
 	{
 		GUISkin skin = new GUISkin();
 		skin.name = name;
-		skin.customStyles = System.Array.ConvertAll(styles, s => new GUIStyle(s));
+		skin.customStyles = Array.ConvertAll(styles, s => new GUIStyle(s));
 		return skin;
 	}
 
@@ -58,7 +60,7 @@ public partial class Host
 		GameObject music = Make("music", 0, 0, 0);
 		music.AddComponent<AudioSource>();
 		MusicControl control = music.AddComponent<MusicControl>();
-		control.soundtrack = System.Array.ConvertAll(tracks, Clip);
+		control.soundtrack = Array.ConvertAll(tracks, Clip);
 		return music;
 	}
 
@@ -67,5 +69,44 @@ public partial class Host
 		GameObject pause = Make("Pause", 0, 0, 0);
 		pause.AddComponent<Pause>().fontSkin = Skin("pauseSkin", "pauseButton", "home", "rotation");
 		pause.AddComponent<PauseBack>();
+	}
+
+	//The level's dialog box, disabled until the level's script starts it, with the speakers'
+	//particles that follow who speaks.
+	static DialogBox AddDialog(GameObject init, string file)
+	{
+		init.AddComponent<AudioSource>();
+		DialogBox box = init.AddComponent<DialogBox>();
+		box.enabled = false;
+		box.beginOnStart = true;
+		box.hide = true;
+		box.speakVisuals = true;
+		box.dialogXML = new TextAsset(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Dialogs", file)));
+		box.skin = Skin("dialogSkin", "displayName");
+		SpeakVisuals visuals = init.AddComponent<SpeakVisuals>();
+		visuals.speakParticles = new GameObject[3];
+		for (int i = 0; i < 3; i++) {
+			visuals.speakParticles[i] = Make("speakParticles0" + (i + 1), i, 0, 0, null, false);
+			Show(visuals.speakParticles[i], "speakParticles");
+			visuals.speakParticles[i].AddComponent<SpeakingParticles>();
+		}
+		visuals.targets = new[] { Make("speakTarget01", 0, 0, 0), Make("speakTarget02", 0, 2, 0) };
+		return box;
+	}
+
+	//An object that the scripts turn and move by, with the rotation given.
+	static GameObject Target(string name, float x, float y, float z, float yaw = 0, float pitch = 0)
+	{
+		GameObject target = Make(name, x, y, z);
+		target.transform.rotation = Quaternion.Euler(pitch, yaw, 0);
+		return target;
+	}
+
+	static GameObject Animated(string name, float x, float y, float z, GameObject parent = null, bool active = true)
+	{
+		GameObject o = Make(name, x, y, z, parent, active);
+		o.AddComponent<Animation>();
+		o.AddComponent<AudioSource>();
+		return o;
 	}
 }

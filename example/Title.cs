@@ -10,31 +10,11 @@ public partial class Host
 		GameObject revMob = Make("RevMob", 0, 0, 0);
 		revMob.AddComponent<RevMobScript>();
 
-		GameObject player = Make("player", 0, 8, -7);
-		player.AddComponent<Animation>();
-		player.AddComponent<AudioSource>();
-		player.AddComponent<Rigidbody>().useGravity = false;
-		player.AddComponent<BoxCollider>();
-		player.AddComponent<PresentationBird>();
-		GameObject birdMesh = Make("birdMesh", 0, 8, -7, player);
-		Show(birdMesh, "bird");
-		Flap flap = player.AddComponent<Flap>();
-		flap.enabled = false;
-		flap.birdMesh = birdMesh;
-		flap.featherParticles = Make("feathers", 0, 8, -7, player).AddComponent<ParticleSystem>();
-		flap.wingSound = Clip("wing");
-		flap.collisionSound = Clip("collision");
-		flap.flip01 = Clip("flip180");
-		flap.flip02 = Clip("flip270");
-		flap.flip03 = Clip("flip360");
-
+		GameObject player = MakePlayer(false);
+		GameObject birdMesh = Engine.Find("birdMesh");
 		Solid("ground", 0, -1, -7, 200, 1, 10, null, "Level");
 
-		GameObject obstacle = Make("obstacle", 10, 3, -7, null, false);
-		obstacle.AddComponent<ObstacleBehaviour>();
-		Solid("pipeTop", 10, 9.5f, -7, 1.5f, 10, 1.5f, obstacle);
-		Solid("pipeBottom", 10, -3.5f, -7, 1.5f, 10, 1.5f, obstacle);
-
+		GameObject obstacle = MakeObstacle();
 		GameObject light = Make("light", 0, 10, 0);
 		light.AddComponent<LightRotation>();
 		GameObject sky = Make("sky", 0, 5, 50);
@@ -144,5 +124,41 @@ public partial class Host
 			select.levelPipes[i] = pipe;
 		}
 		AddPause();
+	}
+
+	//The flying bird of the endless round and the story's intro.
+	static GameObject MakePlayer(bool storymode)
+	{
+		GameObject player = Make("player", 0, 8, -7);
+		player.AddComponent<Animation>();
+		player.AddComponent<AudioSource>();
+		player.AddComponent<Rigidbody>().useGravity = false;
+		player.AddComponent<BoxCollider>();
+		player.AddComponent<PresentationBird>();
+		GameObject birdMesh = Make("birdMesh", 0, 8, -7, player);
+		Show(birdMesh, "bird");
+		Flap flap = player.AddComponent<Flap>();
+		flap.enabled = false;
+		flap.birdMesh = birdMesh;
+		flap.featherParticles = Make("feathers", 0, 8, -7, player).AddComponent<ParticleSystem>();
+		flap.wingSound = Clip("wing");
+		flap.collisionSound = Clip("collision");
+		flap.flip01 = Clip("flip180");
+		flap.flip02 = Clip("flip270");
+		flap.flip03 = Clip("flip360");
+
+		flap.storymode = storymode;
+		return player;
+	}
+
+	//The pipes' template, inactive, that ObstacleManager copies.
+	static GameObject MakeObstacle()
+	{
+		GameObject obstacle = Make("obstacle", 10, 3, -7, null, false);
+		obstacle.AddComponent<ObstacleBehaviour>();
+		Solid("pipeTop", 10, 9.5f, -7, 1.5f, 10, 1.5f, obstacle);
+		Solid("pipeBottom", 10, -3.5f, -7, 1.5f, 10, 1.5f, obstacle);
+
+		return obstacle;
 	}
 }

@@ -1,7 +1,8 @@
 /*
  * Stand-in for the camera fade script that the credits name: StartAlphaFade covers the screen with
  * a colour whose alpha goes 1 to 0 (fade in) or 0 to 1 over the given seconds of game time, after
- * the delay, then calls onComplete once. A new call replaces the running fade and its callback.
+ * the delay, then calls onComplete once and takes the colour away. A new call replaces the running
+ * fade and its callback.
  */
 using System;
 using UnityEngine;
@@ -36,9 +37,8 @@ public static class CameraFade
 		float t = duration > 0 ? Mathf.Clamp01((elapsed - delay) / duration) : elapsed >= delay ? 1 : 0;
 		alpha = fadeIn ? 1 - t : t;
 		if (t >= 1) {
-			running = false;
 			Action done = onComplete;
-			onComplete = null;
+			Clear();
 			if (done != null) {
 				done();
 			}

@@ -1,0 +1,272 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class StoryTests
+{
+	static Play Story(int level, string lang = "en")
+	{
+		return new Play(level, () => {
+			PlayerPrefs.SetString("lang", lang);
+			IntroCutscene.pipescore = 1337;
+			IntroCutscene.died = false;
+		});
+	}
+
+	static DialogBox Box(Play play)
+	{
+		return play["Init"].GetComponent<DialogBox>();
+	}
+
+	//Waits for the line to be typed out, then taps the box for the next one.
+	static void NextLine(Play play)
+	{
+		play.Until(() => GUI.lastFrame.Any(d => d.kind == "Button" && d.text == "➥"), 20);
+		play.Run("wait 3", "tap ➥", "wait 0.1");
+	}
+
+	static void Lines(Play play, int count)
+	{
+		for (int i = 0; i < count; i++) {
+			NextLine(play);
+		}
+	}
+
+	//Taps the arrow of the safe lane whenever an enemy comes near the birds.
+	static void Dodge(Play play, System.Func<bool> until, float seconds)
+	{
+		Transform birds = play["birds"].transform;
+		EnemyManager enemies = play["Init"].GetComponent<EnemyManager>();
+		for (int f = 0; f < seconds * 60 && !until(); f++) {
+			GameObject next = enemies.Enemy_pool == null ? null : enemies.Enemy_pool.Where(e => e.activeInHierarchy && e.transform.position.x > birds.position.x - 3).OrderBy(e => e.transform.position.x).FirstOrDefault();
+			bool wantLeft = next != null && next.transform.position.z < -9;
+			bool isLeft = birds.position.z > -9.7f;
+			if (next != null && wantLeft != isLeft && next.transform.position.x < birds.position.x + 40) {
+				play.Run(wantLeft ? "tap r" : "tap l");
+			} else {
+				play.Host.Frame();
+			}
+		}
+		Assert.True(until());
+	}
+
+	//Taps whenever the bird has fallen to a height of 3 until the condition holds.
+	static void Fly(Play play, System.Func<bool> condition)
+	{
+		Transform bird = play["player"].transform;
+		play.Until(() => {
+			if (bird.position.y < 3) {
+				play.Run("tap 960 540");
+			}
+			return condition();
+		}, 20);
+	}
+
+	static void StartStory1Wave(Play play)
+	{
+		play.Run("wait 11");
+		Lines(play, 1);
+		play.Run("hold 960 540", "wait 0.5", "release");
+		Lines(play, 3);
+		play.Until(() => Box(play).hide == false, 10);
+		Lines(play, 1);
+		Assert.True(play["Init"].GetComponent<Level01_02>().enabled);
+	}
+
+	[Fact]
+	public void IntroFliesFrom1337ThroughTheCutsceneToTheLevelSelect()
+	{
+		using (Play play = Story(2)) {
+			play.Run("tap 960 540");
+			play.Until(() => play["player"].GetComponent<Flap>().enabled, 3);
+			Fly(play, () => play["Init"].GetComponent<IntroCutscene02>().enabled);
+			Assert.Equal(1342, IntroCutscene.pipescore);
+			Assert.False(play["player"].activeSelf);
+			Lines(play, 7);
+			Assert.Equal(1, PlayerPrefs.GetInt("storyProgress"));
+			play.Run("wait 10.1");
+			Assert.Contains("[level] 1", play.Log);
+		}
+	}
+
+	[Fact]
+	public void DyingInTheIntroGoesBackToItsStart()
+	{
+		using (Play play = Story(2)) {
+			play.Run("tap 960 540");
+			play.Until(() => play["player"].GetComponent<Flap>().enabled, 3);
+			Fly(play, () => IntroCutscene.pipescore == 1338);
+			play.Until(() => play["player"].GetComponent<PresentationBird>().enabled, 5);
+			Assert.Equal(1337, IntroCutscene.pipescore);
+			Assert.True(play["logo"].activeSelf);
+			Assert.Equal(new Vector3(0, 8, -7), play["player"].transform.position);
+			Assert.Contains(GUI.lastFrame, d => d.kind == "Button" && d.rect.width == Screen.width);
+		}
+	}
+
+	[Fact]
+	public void TheIntrosPipesStopComingAt1340()
+	{
+		using (Play play = Story(2)) {
+			play.Run("tap 960 540");
+			play.Until(() => play["player"].GetComponent<Flap>().enabled, 3);
+			ObstacleManager obstacles = play["Init"].GetComponent<ObstacleManager>();
+			IntroCutscene.pipescore = 1339;
+			Assert.True(obstacles.Endless);
+			IntroCutscene.pipescore = 1340;
+			play.Host.Frame();
+			Assert.False(obstacles.Endless);
+		}
+	}
+
+	[Fact]
+	public void Story1PractiseTwoWavesAndTheBossThenTheLevelSelect()
+	{
+		using (Play play = Story(3)) {
+			StartStory1Wave(play);
+			Dodge(play, () => Box(play).EventID == 4, 400);
+			Lines(play, 2);
+			Assert.True(play["Init"].GetComponent<Level01_03>().enabled);
+			Dodge(play, () => play["bosshaft"].activeSelf, 400);
+			play.Run("wait 5");
+			Lines(play, 1);
+			Assert.Equal(2, PlayerPrefs.GetInt("storyProgress"));
+			play.Run("wait 10.1");
+			Assert.Contains("[level] 1", play.Log);
+		}
+	}
+
+	[Fact]
+	public void AHitInAWaveRestartsItAndAWaveEndsOnceItsFiftyEnemiesHaveGone()
+	{
+		using (Play play = Story(3)) {
+			StartStory1Wave(play);
+			EnemyManager enemies = play["Init"].GetComponent<EnemyManager>();
+			Dodge(play, () => enemies.ReUseCount == 3, 60);
+			play["birds"].GetComponent<BirdsControls>().Died = true;
+			play.Host.Frame();
+			Assert.Equal(0, enemies.ReUseCount);
+			Assert.Equal(1, enemies.ActiveEnemies);
+			Assert.Equal(90, enemies.Enemy_pool[0].transform.position.x, 0);
+			Assert.Contains("[sound] died", play.Log);
+
+			Dodge(play, () => !enemies.endless, 400);
+			Assert.True(enemies.ActiveEnemies > 0);
+			Assert.True(Box(play).hide);
+			Dodge(play, () => enemies.ActiveEnemies == 0, 30);
+			play.Host.Frame();
+			Assert.False(Box(play).hide);
+		}
+	}
+
+	[Fact]
+	public void BulletsCountOnATentacleAndTheThirdKillsIt()
+	{
+		using (Play play = Story(3)) {
+			StartStory1Wave(play);
+			GameObject tentacle = play["Init"].GetComponent<EnemyManager>().Enemy_pool[0].GetComponent<EnemyBehaviour>().AnimatedTentacle;
+			tentacle.SetActive(true);
+			Obstacles_animated animated = tentacle.GetComponent<Obstacles_animated>();
+			animated.HitCount += 1;
+			animated.HitCount += 1;
+			Assert.True(tentacle.collider.enabled || animated.HitCount == 2);
+			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(play.Log, "tentacle hit").Count);
+			animated.HitCount += 1;
+			Assert.False(tentacle.collider.enabled);
+			Assert.Equal(-4, tentacle.animation["street_tentacle_appears"].speed);
+			Assert.Contains("[sound] tentacle dies", play.Log);
+		}
+	}
+
+	[Fact]
+	public void DialogTypesTheChosenLanguageUnderTheSpeakerAndItsParticlesFollow()
+	{
+		using (Play play = Story(3, "de")) {
+			play.Until(() => !Box(play).hide, 15);
+			play.Run("wait 0.2");
+			Assert.Equal("Marry", GUI.lastFrame.First(d => d.style == "displayName").text);
+			string typed = GUI.lastFrame.First(d => d.style == "box").text;
+			Assert.StartsWith(typed, "Da ist die Stadt.");
+			Assert.NotEqual("Da ist die Stadt.", typed);
+			Assert.True(play["speakParticles01"].activeSelf);
+			play.Run("tap ➥", "wait 0.1");
+			Assert.Equal("Da ist die Stadt.", GUI.lastFrame.First(d => d.style == "box").text);
+			play.Run("tap ➥", "wait 0.1");
+			Assert.Equal("Berry", Box(play).NameOfSpeaker);
+			Assert.Equal(new[] { false, true, false }, new[] { "speakParticles01", "speakParticles02", "speakParticles03" }.Select(n => play[n].activeSelf));
+			Assert.True(Box(play).hide);
+		}
+	}
+
+	[Fact]
+	public void CityBuildingsAreReusedWithRandomTexturesAndTheCameraShakes()
+	{
+		using (Play play = Story(3)) {
+			Transform camera = play["Main Camera"].transform;
+			float low = float.MaxValue, high = float.MinValue;
+			for (int i = 0; i < 120; i++) {
+				play.Host.Frame();
+				low = System.Math.Min(low, camera.localPosition.y);
+				high = System.Math.Max(high, camera.localPosition.y);
+			}
+			Assert.True(high - low > 0.05f);
+
+			StartStory1Wave(play);
+			GameObject[] buildings = Engine.Objects.Where(o => o.name == "building(Clone)").ToArray();
+			Assert.Equal(8, buildings.Length);
+			play.Until(() => buildings[0].transform.position.x < 0, 15);
+			play.Until(() => buildings[0].transform.position.x > 19, 10);
+			Assert.Contains(buildings, b => b.renderer.material.GetTextureOffset("_MainTex").x + b.renderer.material.GetTextureOffset("_MainTex").y > 0);
+		}
+	}
+
+	static void StartChase(Play play)
+	{
+		play.Until(() => GUI.lastFrame.Any(d => d.kind == "Button" && d.text == "➥"), 10);
+		Lines(play, 2);
+		Assert.True(play["chaseCam"].activeSelf);
+		play.Run("send chaseCam TouchAction r");
+		Assert.Equal(0.1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void Story2ChasesTheBirdsTalksWithTheBossAndEnds()
+	{
+		using (Play play = Story(4)) {
+			StartChase(play);
+			play.Run("tap r");
+			Assert.Equal(1, Time.timeScale);
+			Assert.Contains("[sound] success", play.Log);
+			play.Run("wait 3", "send chaseCam ChaseEnd");
+			Assert.False(play["chaseCam"].activeSelf);
+			Lines(play, 6);
+			Assert.True(play["sequence02"].activeSelf);
+			play.Run("wait 3", "send sequence02 AnimationEnd");
+			Lines(play, 1);
+			Assert.Equal(3, PlayerPrefs.GetInt("storyProgress"));
+			play.Run("wait 10.1");
+			Assert.Contains("[level] 1", play.Log);
+		}
+	}
+
+	[Fact]
+	public void InTheChaseAWrongArrowOrNoneInTimeRestartsIt()
+	{
+		using (Play play = Story(4)) {
+			StartChase(play);
+			play["chaseCam"].animation["Level02_chase_cam01"].time = 5;
+			play.Run("tap l", "wait 0.2");
+			Assert.Equal(1, Time.timeScale);
+			Assert.Equal(0, play["chaseCam"].animation["Level02_chase_cam01"].time);
+			Assert.Contains("[sound] died", play.Log);
+
+			int deaths = System.Text.RegularExpressions.Regex.Matches(play.Log, "\\[sound\\] died").Count;
+			play.Run("send chaseCam TouchAction u", "wait 0.9");
+			Assert.Equal(deaths, System.Text.RegularExpressions.Regex.Matches(play.Log, "\\[sound\\] died").Count);
+			play.Run("wait 0.2");
+			Assert.Equal(deaths + 1, System.Text.RegularExpressions.Regex.Matches(play.Log, "\\[sound\\] died").Count);
+			Assert.Equal(1, Time.timeScale);
+			Assert.False(play["touchArrow"].activeSelf);
+		}
+	}
+}
