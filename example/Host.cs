@@ -24,6 +24,9 @@ public partial class Host
 		Engine.Levels[2] = BuildIntro;
 		Engine.Levels[3] = BuildStory1;
 		Engine.Levels[4] = BuildStory2;
+		Engine.Levels[5] = BuildStory3;
+		Engine.Levels[6] = BuildStory4;
+		Engine.Levels[7] = BuildStory5;
 	}
 
 	public void Load(int level)

@@ -1,0 +1,188 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class Story2Tests
+{
+	static Play Story(int level)
+	{
+		return new Play(level, () => PlayerPrefs.SetString("lang", "en"));
+	}
+
+	static DialogBox Box(Play play)
+	{
+		return play["Init"].GetComponent<DialogBox>();
+	}
+
+	//Waits for the line to be typed out, then taps the box for the next one.
+	static void NextLine(Play play)
+	{
+		play.Until(() => GUI.lastFrame.Any(d => d.kind == "Button" && d.text == "➥"), 20);
+		play.Run("wait 2", "tap ➥", "wait 0.1");
+	}
+
+	static void Lines(Play play, int count)
+	{
+		for (int i = 0; i < count; i++) {
+			NextLine(play);
+		}
+	}
+
+	static Vector2 Offset(Play play)
+	{
+		return play["flappy"].renderer.material.GetTextureOffset("_MainTex");
+	}
+
+	[Fact]
+	public void Story3BossCutsceneThenFlappysStoryWithItsTextures()
+	{
+		using (Play play = Story(5)) {
+			play.Run("wait 5.1");
+			Lines(play, 16);
+			Assert.True(play["Init"].GetComponent<Level03_02>().enabled);
+			Assert.False(play["boss"].activeSelf);
+			Vector2[] offsets = { new Vector2(0, 0.66f), new Vector2(0.34f, 0.67f), new Vector2(0.665f, 0.67f), new Vector2(0.665f, 0.67f),
+				new Vector2(0.33f, 0.34f), new Vector2(0.665f, 0.33f), new Vector2(0, 0), new Vector2(0.34f, 0.01f), new Vector2(0.67f, 0) };
+			for (int e = 1; e <= 9; e++) {
+				NextLine(play);
+				Assert.Equal(e != 4, play["flappy"].activeSelf);
+				Assert.Equal(offsets[e - 1], Offset(play));
+			}
+			Lines(play, 2);
+			Assert.True(play["allBirds"].activeSelf);
+			Assert.Equal(4, PlayerPrefs.GetInt("storyProgress"));
+			play.Run("wait 10.1");
+			Assert.Contains("[level] 1", play.Log);
+		}
+	}
+
+	static void StartShooting(Play play)
+	{
+		play.Run("wait 1", "send starfox NextLine");
+		Assert.Equal("Marry", Box(play).NameOfSpeaker);
+		Assert.False(Box(play).hide);
+		play.Run("send starfox NextLine", "send starfox StartGameplay");
+		Assert.True(play["railCam"].activeSelf);
+		Assert.True(play["birds01"].activeSelf);
+	}
+
+	static void ShootAll(Play play, int part)
+	{
+		for (int b = 1; b <= 3; b++) {
+			play.Run("tap clone" + part + "_" + b);
+		}
+	}
+
+	[Fact]
+	public void Story4ShootsTheCloneBirdsPartByPart()
+	{
+		using (Play play = Story(6)) {
+			StartShooting(play);
+			for (int part = 1; part <= 8; part++) {
+				ShootAll(play, part);
+				Assert.False(play["clone" + part + "_1"].activeSelf);
+				if (part < 8) {
+					play.Run("send railCam ActivateBirds " + (part + 1));
+					Assert.True(play["birds0" + (part + 1)].activeSelf);
+				}
+			}
+			play.Run("send railCam Ended", "tap lastOne", "wait 0.1");
+			Assert.Equal(5, PlayerPrefs.GetInt("storyProgress"));
+			play.Run("wait 10.1");
+			Assert.Contains("[level] 1", play.Log);
+		}
+	}
+
+	[Fact]
+	public void AMissedPartReplaysTheRestartButtonReplaysThePartReachedAndTheLastRoundNeedsAll()
+	{
+		using (Play play = Story(6)) {
+			StartShooting(play);
+			Animation rails = play["railCam"].animation;
+			play.Run("tap clone1_1", "send railCam ActivateBirds 2");
+			Assert.True(play["clone1_1"].activeSelf);
+			Assert.False(play["birds02"].activeSelf);
+			Assert.Equal(0, rails["Level04_CloneShooting"].time);
+			Assert.Contains("[sound] fail", play.Log);
+
+			ShootAll(play, 1);
+			play.Run("send railCam ActivateBirds 2", "send railCam ActivateBirds 3");
+			Assert.Equal(30, rails["Level04_CloneShooting"].time);
+			play.Run("tap restart");
+			Assert.Equal(30, rails["Level04_CloneShooting"].time);
+			Assert.False(play["birds03"].activeSelf);
+			ShootAll(play, 2);
+			play.Run("tap restart");
+			Assert.True(play["birds03"].activeSelf);
+
+			for (int part = 3; part <= 7; part++) {
+				ShootAll(play, part);
+				play.Run("send railCam ActivateBirds " + (part + 1));
+			}
+			play.Run("tap clone8_1", "tap clone8_2", "send railCam Ended", "tap lastOne", "wait 0.1");
+			Assert.Equal(118, rails["Level04_CloneShooting"].time);
+			Assert.True(play["clone8_1"].activeSelf);
+			Assert.Equal(0, PlayerPrefs.GetInt("storyProgress"));
+		}
+	}
+
+	//Taps every 0.3 seconds until the condition holds.
+	static void TapUntil(Play play, System.Func<bool> condition, float seconds)
+	{
+		for (int i = 0; i < seconds / 0.3f && !condition(); i++) {
+			play.Run("tap 960 540", "wait 0.27");
+		}
+		Assert.True(condition());
+	}
+
+	[Fact]
+	public void Story5FliesUpThroughTheBossAttackAndTheShooting()
+	{
+		using (Play play = Story(7)) {
+			SpaceFlap flap = play["birds"].GetComponent<SpaceFlap>();
+			play.Run("wait 5.2");
+			Assert.True(flap.enabled);
+			TapUntil(play, () => !flap.enabled, 60);
+			Lines(play, 1);
+			play.Run("wait 10");
+			Lines(play, 1);
+			Assert.True(play["uberBoss"].activeSelf);
+			play.Run("wait 3", "send uberBoss Event01");
+			Lines(play, 2);
+			Assert.True(flap.enabled && flap.ToTarget);
+			TapUntil(play, () => !flap.enabled, 60);
+			Lines(play, 3);
+			play.Run("wait 3", "send uberBoss Event02");
+			Lines(play, 1);
+			play.Until(() => play["explosion"].activeSelf, 20);
+			Lines(play, 1);
+			play.Run("hold 960 540");
+			play.Until(() => !Box(play).hide, 30);
+			play.Run("release");
+			Lines(play, 2);
+			Assert.Equal(6, PlayerPrefs.GetInt("storyProgress"));
+			play.Run("wait 10.1");
+			Assert.Contains("[level] 1", play.Log);
+		}
+	}
+
+	[Fact]
+	public void EachTapRaisesTheBirdsByFiveAndEachDialogHeightFiresOnce()
+	{
+		using (Play play = Story(7)) {
+			Transform birds = play["birds"].transform;
+			play.Run("wait 5.2", "tap 960 540", "wait 4");
+			Assert.Equal(5, birds.position.y, 1);
+			TapUntil(play, () => birds.position.y > 50, 30);
+			play.Run("wait 4");
+			string line = Box(play).NameOfSpeaker + GUI.lastFrame.First(d => d.style == "box").text;
+			Assert.Equal("BerryHigher!", line);
+			play.Run("tap 960 540", "wait 4");
+			Assert.Equal("BerryHigher!", Box(play).NameOfSpeaker + GUI.lastFrame.First(d => d.style == "box").text);
+			TapUntil(play, () => birds.position.y > 70, 30);
+			play.Run("wait 0.1");
+			Assert.True(Box(play).hide);
+			Assert.Equal("Larry", Box(play).NameOfSpeaker);
+		}
+	}
+}
