@@ -27,6 +27,9 @@ public partial class Host
 		Engine.Levels[5] = BuildStory3;
 		Engine.Levels[6] = BuildStory4;
 		Engine.Levels[7] = BuildStory5;
+		Engine.Levels[8] = BuildStory6;
+		Engine.Levels[9] = BuildStory7;
+		Engine.Levels[10] = BuildCredits;
 	}
 
 	public void Load(int level)
