@@ -125,6 +125,8 @@ public class StoryTests
 		using (Play play = Story(3)) {
 			StartStory1Wave(play);
 			Dodge(play, () => Box(play).EventID == 4, 400);
+			play.Run("wait 6");
+			Assert.False(play["music"].audio.isPlaying);
 			Lines(play, 2);
 			Assert.True(play["Init"].GetComponent<Level01_03>().enabled);
 			Dodge(play, () => play["bosshaft"].activeSelf, 400);
@@ -166,13 +168,19 @@ public class StoryTests
 			StartStory1Wave(play);
 			GameObject tentacle = play["Init"].GetComponent<EnemyManager>().Enemy_pool[0].GetComponent<EnemyBehaviour>().AnimatedTentacle;
 			tentacle.SetActive(true);
+			tentacle.collider.enabled = true;
 			Obstacles_animated animated = tentacle.GetComponent<Obstacles_animated>();
-			animated.HitCount += 1;
-			animated.HitCount += 1;
-			Assert.True(tentacle.collider.enabled || animated.HitCount == 2);
+			for (int hit = 1; hit <= 3; hit++) {
+				GameObject bullet = Engine.Objects.First(o => o.name == "bullet(Clone)" && !o.activeSelf);
+				bullet.transform.parent = null;
+				bullet.transform.position = tentacle.transform.position;
+				bullet.SetActive(true);
+				play.Run("wait 0.1");
+				Assert.Equal(hit, animated.HitCount);
+				Assert.False(bullet.activeSelf);
+				Assert.Equal(hit < 3, tentacle.collider.enabled);
+			}
 			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(play.Log, "tentacle hit").Count);
-			animated.HitCount += 1;
-			Assert.False(tentacle.collider.enabled);
 			Assert.Equal(-4, tentacle.animation["street_tentacle_appears"].speed);
 			Assert.Contains("[sound] tentacle dies", play.Log);
 		}
