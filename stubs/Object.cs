@@ -60,8 +60,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -331,8 +329,6 @@ namespace UnityEngine
 			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value); }
 		}
-
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		internal Vector3 TransformPoint(Vector3 point)
 		{

@@ -9,32 +9,19 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Acceleration }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public bool useGravity = true;
 		public bool isKinematic;
-		public float mass = 1;
-		Vector3 acceleration, velocityChange;
+		Vector3 acceleration;
 
+		//With a mass of 1 a force and an acceleration are alike; either acts over the next physics step.
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
-			switch (mode) {
-			case ForceMode.Force:
-				acceleration += force / mass;
-				break;
-			case ForceMode.Acceleration:
-				acceleration += force;
-				break;
-			case ForceMode.Impulse:
-				velocityChange += force / mass;
-				break;
-			default:
-				velocityChange += force;
-				break;
-			}
+			acceleration += force;
 		}
 
 		public void Sleep()
@@ -45,10 +32,10 @@ namespace UnityEngine
 		internal void Step(float dt)
 		{
 			if (!isKinematic) {
-				velocity += (useGravity ? new Vector3(0, -9.81f, 0) : Vector3.zero) * dt + acceleration * dt + velocityChange;
+				velocity += (useGravity ? new Vector3(0, -9.81f, 0) : Vector3.zero) * dt + acceleration * dt;
 				transform.position += velocity * dt;
 			}
-			acceleration = velocityChange = Vector3.zero;
+			acceleration = Vector3.zero;
 		}
 	}
 
@@ -262,7 +249,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ScreenOrientation { Portrait, LandscapeLeft, LandscapeRight }
+	public enum ScreenOrientation { LandscapeLeft, LandscapeRight }
 
 	public static class Screen
 	{

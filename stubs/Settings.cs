@@ -104,7 +104,7 @@ namespace UnityEngine
 		}
 
 		//Forgets what was read, so that the next use reads the file again.
-		public static void Reload()
+		internal static void Reload()
 		{
 			values = null;
 		}

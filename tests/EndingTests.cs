@@ -5,29 +5,6 @@ using Xunit;
 
 public class EndingTests
 {
-	static Play Story(int level)
-	{
-		return new Play(level, () => PlayerPrefs.SetString("lang", "en"));
-	}
-
-	static DialogBox Box(Play play)
-	{
-		return play["Init"].GetComponent<DialogBox>();
-	}
-
-	static void NextLine(Play play)
-	{
-		play.Until(() => GUI.lastFrame.Any(d => d.kind == "Button" && d.text == "➥"), 90);
-		play.Run("wait 2", "tap ➥", "wait 0.1");
-	}
-
-	static void Lines(Play play, int count)
-	{
-		for (int i = 0; i < count; i++) {
-			NextLine(play);
-		}
-	}
-
 	//Taps the plane at the world point, which steers the birds there.
 	static void Steer(Play play, float z)
 	{
@@ -42,7 +19,7 @@ public class EndingTests
 		Transform birds = play["birds"].transform;
 		for (int f = 0; f < seconds * 60 && !condition(); f++) {
 			float[] threats = Engine.Objects.Where(o => o.name == "bossBullet(Clone)" && o.activeInHierarchy && o.transform.parent == null)
-				.Select(o => new { p = o.transform.position, d = o.transform.forward })
+				.Select(o => new { p = o.transform.position, d = o.transform.rotation * Vector3.forward })
 				.Where(b => b.d.x > 0.1f && b.p.x < birds.position.x + 1.5f && (birds.position.x - b.p.x) / b.d.x < 60)
 				.Select(b => b.p + b.d * ((birds.position.x - b.p.x) / b.d.x))
 				.Where(p => System.Math.Abs(p.y - birds.position.y) < 2)
@@ -65,17 +42,17 @@ public class EndingTests
 	static void StartDodging(Play play)
 	{
 		play.Run("wait 5.1");
-		Lines(play, 1);
-		play.Until(() => !Box(play).hide, 10);
-		Lines(play, 4);
+		play.Lines(1);
+		play.Until(() => !play.Box.hide, 10);
+		play.Lines(4);
 		Assert.True(play["birds"].GetComponent<Level06_Birdplay>().enabled);
 	}
 
 	static void Attack(Play play, float fireRate)
 	{
-		Dodge(play, () => play["Init"].GetComponent<Level06_02>().enabled && !Box(play).hide, 120);
+		Dodge(play, () => play["Init"].GetComponent<Level06_02>().enabled && !play.Box.hide, 120);
 		Assert.Equal(fireRate, FireRate(play));
-		Lines(play, 2);
+		play.Lines(2);
 		Assert.True(play["attack"].activeSelf);
 		play.Run("send attack ActivateHitch", "tap hitch");
 	}
@@ -83,7 +60,7 @@ public class EndingTests
 	[Fact]
 	public void Story6DodgesThePatternsHitsTheHitchThreeTimesAndTakesTheLastShot()
 	{
-		using (Play play = Story(8)) {
+		using (Play play = Play.Story(8)) {
 			StartDodging(play);
 			Attack(play, 0.08f);
 			Assert.True(play["sparks01"].activeSelf);
@@ -97,8 +74,8 @@ public class EndingTests
 			Assert.Equal("finalBoss_defeat01", play["finalBoss"].animation.playing);
 			play.Until(() => play["camDefeat2"].activeSelf, 20);
 			play.Run("wait 0.1");
-			Assert.Equal("Larry", Box(play).NameOfSpeaker);
-			Assert.True(Box(play).hide);
+			Assert.Equal("Larry", play.Box.NameOfSpeaker);
+			Assert.True(play.Box.hide);
 			play.Run("tap target");
 			Assert.Equal(7, PlayerPrefs.GetInt("storyProgress"));
 			play.Run("wait 5.1");
@@ -109,7 +86,7 @@ public class EndingTests
 	[Fact]
 	public void TheBossPatternsSetTheirFireRates()
 	{
-		using (Play play = Story(8)) {
+		using (Play play = Play.Story(8)) {
 			FinalBossBehaviour01 boss = play["finalBoss"].GetComponent<FinalBossBehaviour01>();
 			float[] rates = { 0.5f, 0.2f, 0.2f, 0.08f, 0.2f, 0.16f, 0.15f, 0.3f, 0.2f, 0.15f };
 			for (int pattern = 1; pattern <= 10; pattern++) {
@@ -123,7 +100,7 @@ public class EndingTests
 	[Fact]
 	public void ABossBulletOnTheBirdsRestartsThePatternReached()
 	{
-		using (Play play = Story(8)) {
+		using (Play play = Play.Story(8)) {
 			StartDodging(play);
 			play.Run("wait 2.1");
 			Assert.Equal(0.5f, FireRate(play));
@@ -142,7 +119,7 @@ public class EndingTests
 	[Fact]
 	public void OnlyOneHitchHitCountsInAnAttack()
 	{
-		using (Play play = Story(8)) {
+		using (Play play = Play.Story(8)) {
 			StartDodging(play);
 			Attack(play, 0.08f);
 			play.Run("tap hitch");
@@ -155,10 +132,10 @@ public class EndingTests
 	[Fact]
 	public void Story7EndingPlaysItsDialogAndGoesToTheCredits()
 	{
-		using (Play play = Story(9)) {
-			Lines(play, 1);
+		using (Play play = Play.Story(9)) {
+			play.Lines(1);
 			Assert.True(play["flappy"].activeSelf);
-			Lines(play, 1);
+			play.Lines(1);
 			play.Until(() => PlayerPrefs.GetInt("finishedStory") == 1, 20);
 			play.Run("wait 10.1");
 			Assert.Contains("[level] 10", play.Log);

@@ -1,6 +1,7 @@
 //A game played through the host as a player would, with its own PlayerPrefs file and output.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -23,7 +24,28 @@ public class Play : IDisposable
 		Host.Load(level);
 	}
 
+	//A story level, played in the given language from the intro's start.
+	public static Play Story(int level, string lang = "en")
+	{
+		return new Play(level, () => {
+			PlayerPrefs.SetString("lang", lang);
+			IntroCutscene.pipescore = 1337;
+			IntroCutscene.died = false;
+		});
+	}
+
 	public string Log { get { return Output.ToString(); } }
+
+	public DialogBox Box { get { return this["Init"].GetComponent<DialogBox>(); } }
+
+	//Waits for each line to be typed out, then taps the box for the next one.
+	public void Lines(int count)
+	{
+		for (int i = 0; i < count; i++) {
+			Until(() => GUI.lastFrame.Any(d => d.kind == "Button" && d.text == "➥"), 90);
+			Run("wait 3", "tap ➥", "wait 0.1");
+		}
+	}
 
 	public GameObject this[string name] { get { return Host.Find(name); } }
 

@@ -4,30 +4,6 @@ using Xunit;
 
 public class Story2Tests
 {
-	static Play Story(int level)
-	{
-		return new Play(level, () => PlayerPrefs.SetString("lang", "en"));
-	}
-
-	static DialogBox Box(Play play)
-	{
-		return play["Init"].GetComponent<DialogBox>();
-	}
-
-	//Waits for the line to be typed out, then taps the box for the next one.
-	static void NextLine(Play play)
-	{
-		play.Until(() => GUI.lastFrame.Any(d => d.kind == "Button" && d.text == "➥"), 20);
-		play.Run("wait 2", "tap ➥", "wait 0.1");
-	}
-
-	static void Lines(Play play, int count)
-	{
-		for (int i = 0; i < count; i++) {
-			NextLine(play);
-		}
-	}
-
 	static Vector2 Offset(Play play)
 	{
 		return play["flappy"].renderer.material.GetTextureOffset("_MainTex");
@@ -36,19 +12,19 @@ public class Story2Tests
 	[Fact]
 	public void Story3BossCutsceneThenFlappysStoryWithItsTextures()
 	{
-		using (Play play = Story(5)) {
+		using (Play play = Play.Story(5)) {
 			play.Run("wait 5.1");
-			Lines(play, 16);
+			play.Lines(16);
 			Assert.True(play["Init"].GetComponent<Level03_02>().enabled);
 			Assert.False(play["boss"].activeSelf);
 			Vector2[] offsets = { new Vector2(0, 0.66f), new Vector2(0.34f, 0.67f), new Vector2(0.665f, 0.67f), new Vector2(0.665f, 0.67f),
 				new Vector2(0.33f, 0.34f), new Vector2(0.665f, 0.33f), new Vector2(0, 0), new Vector2(0.34f, 0.01f), new Vector2(0.67f, 0) };
 			for (int e = 1; e <= 9; e++) {
-				NextLine(play);
+				play.Lines(1);
 				Assert.Equal(e != 4, play["flappy"].activeSelf);
 				Assert.Equal(offsets[e - 1], Offset(play));
 			}
-			Lines(play, 2);
+			play.Lines(2);
 			Assert.True(play["allBirds"].activeSelf);
 			Assert.Equal(4, PlayerPrefs.GetInt("storyProgress"));
 			play.Run("wait 10.1");
@@ -59,8 +35,8 @@ public class Story2Tests
 	static void StartShooting(Play play)
 	{
 		play.Run("wait 1", "send starfox NextLine");
-		Assert.Equal("Marry", Box(play).NameOfSpeaker);
-		Assert.False(Box(play).hide);
+		Assert.Equal("Marry", play.Box.NameOfSpeaker);
+		Assert.False(play.Box.hide);
 		play.Run("send starfox NextLine", "send starfox StartGameplay");
 		Assert.True(play["railCam"].activeSelf);
 		Assert.True(play["birds01"].activeSelf);
@@ -76,7 +52,7 @@ public class Story2Tests
 	[Fact]
 	public void Story4ShootsTheCloneBirdsPartByPart()
 	{
-		using (Play play = Story(6)) {
+		using (Play play = Play.Story(6)) {
 			StartShooting(play);
 			for (int part = 1; part <= 8; part++) {
 				ShootAll(play, part);
@@ -96,7 +72,7 @@ public class Story2Tests
 	[Fact]
 	public void AMissedPartReplaysTheRestartButtonReplaysThePartReachedAndTheLastRoundNeedsAll()
 	{
-		using (Play play = Story(6)) {
+		using (Play play = Play.Story(6)) {
 			StartShooting(play);
 			Animation rails = play["railCam"].animation;
 			play.Run("tap clone1_1", "send railCam ActivateBirds 2");
@@ -138,28 +114,28 @@ public class Story2Tests
 	[Fact]
 	public void Story5FliesUpThroughTheBossAttackAndTheShooting()
 	{
-		using (Play play = Story(7)) {
+		using (Play play = Play.Story(7)) {
 			SpaceFlap flap = play["birds"].GetComponent<SpaceFlap>();
 			play.Run("wait 5.2");
 			Assert.True(flap.enabled);
 			TapUntil(play, () => !flap.enabled, 60);
-			Lines(play, 1);
+			play.Lines(1);
 			play.Run("wait 10");
-			Lines(play, 1);
+			play.Lines(1);
 			Assert.True(play["uberBoss"].activeSelf);
 			play.Run("wait 3", "send uberBoss Event01");
-			Lines(play, 2);
+			play.Lines(2);
 			Assert.True(flap.enabled && flap.ToTarget);
 			TapUntil(play, () => !flap.enabled, 60);
-			Lines(play, 3);
+			play.Lines(3);
 			play.Run("wait 3", "send uberBoss Event02");
-			Lines(play, 1);
+			play.Lines(1);
 			play.Until(() => play["explosion"].activeSelf, 20);
-			Lines(play, 1);
+			play.Lines(1);
 			play.Run("hold 960 540");
-			play.Until(() => !Box(play).hide, 30);
+			play.Until(() => !play.Box.hide, 30);
 			play.Run("release");
-			Lines(play, 2);
+			play.Lines(2);
 			Assert.Equal(6, PlayerPrefs.GetInt("storyProgress"));
 			play.Run("wait 10.1");
 			Assert.Contains("[level] 1", play.Log);
@@ -169,20 +145,20 @@ public class Story2Tests
 	[Fact]
 	public void EachTapRaisesTheBirdsByFiveAndEachDialogHeightFiresOnce()
 	{
-		using (Play play = Story(7)) {
+		using (Play play = Play.Story(7)) {
 			Transform birds = play["birds"].transform;
 			play.Run("wait 5.2", "tap 960 540", "wait 4");
 			Assert.Equal(5, birds.position.y, 1);
 			TapUntil(play, () => birds.position.y > 50, 30);
 			play.Run("wait 4");
-			string line = Box(play).NameOfSpeaker + GUI.lastFrame.First(d => d.style == "box").text;
+			string line = play.Box.NameOfSpeaker + GUI.lastFrame.First(d => d.style == "box").text;
 			Assert.Equal("BerryHigher!", line);
 			play.Run("tap 960 540", "wait 4");
-			Assert.Equal("BerryHigher!", Box(play).NameOfSpeaker + GUI.lastFrame.First(d => d.style == "box").text);
+			Assert.Equal("BerryHigher!", play.Box.NameOfSpeaker + GUI.lastFrame.First(d => d.style == "box").text);
 			TapUntil(play, () => birds.position.y > 70, 30);
 			play.Run("wait 0.1");
-			Assert.True(Box(play).hide);
-			Assert.Equal("Larry", Box(play).NameOfSpeaker);
+			Assert.True(play.Box.hide);
+			Assert.Equal("Larry", play.Box.NameOfSpeaker);
 		}
 	}
 }

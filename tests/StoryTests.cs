@@ -4,34 +4,6 @@ using Xunit;
 
 public class StoryTests
 {
-	static Play Story(int level, string lang = "en")
-	{
-		return new Play(level, () => {
-			PlayerPrefs.SetString("lang", lang);
-			IntroCutscene.pipescore = 1337;
-			IntroCutscene.died = false;
-		});
-	}
-
-	static DialogBox Box(Play play)
-	{
-		return play["Init"].GetComponent<DialogBox>();
-	}
-
-	//Waits for the line to be typed out, then taps the box for the next one.
-	static void NextLine(Play play)
-	{
-		play.Until(() => GUI.lastFrame.Any(d => d.kind == "Button" && d.text == "➥"), 20);
-		play.Run("wait 3", "tap ➥", "wait 0.1");
-	}
-
-	static void Lines(Play play, int count)
-	{
-		for (int i = 0; i < count; i++) {
-			NextLine(play);
-		}
-	}
-
 	//Taps the arrow of the safe lane whenever an enemy comes near the birds.
 	static void Dodge(Play play, System.Func<bool> until, float seconds)
 	{
@@ -65,24 +37,24 @@ public class StoryTests
 	static void StartStory1Wave(Play play)
 	{
 		play.Run("wait 11");
-		Lines(play, 1);
+		play.Lines(1);
 		play.Run("hold 960 540", "wait 0.5", "release");
-		Lines(play, 3);
-		play.Until(() => Box(play).hide == false, 10);
-		Lines(play, 1);
+		play.Lines(3);
+		play.Until(() => play.Box.hide == false, 10);
+		play.Lines(1);
 		Assert.True(play["Init"].GetComponent<Level01_02>().enabled);
 	}
 
 	[Fact]
 	public void IntroFliesFrom1337ThroughTheCutsceneToTheLevelSelect()
 	{
-		using (Play play = Story(2)) {
+		using (Play play = Play.Story(2)) {
 			play.Run("tap 960 540");
 			play.Until(() => play["player"].GetComponent<Flap>().enabled, 3);
 			Fly(play, () => play["Init"].GetComponent<IntroCutscene02>().enabled);
 			Assert.Equal(1342, IntroCutscene.pipescore);
 			Assert.False(play["player"].activeSelf);
-			Lines(play, 7);
+			play.Lines(7);
 			Assert.Equal(1, PlayerPrefs.GetInt("storyProgress"));
 			play.Run("wait 10.1");
 			Assert.Contains("[level] 1", play.Log);
@@ -92,7 +64,7 @@ public class StoryTests
 	[Fact]
 	public void DyingInTheIntroGoesBackToItsStart()
 	{
-		using (Play play = Story(2)) {
+		using (Play play = Play.Story(2)) {
 			play.Run("tap 960 540");
 			play.Until(() => play["player"].GetComponent<Flap>().enabled, 3);
 			Fly(play, () => IntroCutscene.pipescore == 1338);
@@ -107,7 +79,7 @@ public class StoryTests
 	[Fact]
 	public void TheIntrosPipesStopComingAt1340()
 	{
-		using (Play play = Story(2)) {
+		using (Play play = Play.Story(2)) {
 			play.Run("tap 960 540");
 			play.Until(() => play["player"].GetComponent<Flap>().enabled, 3);
 			ObstacleManager obstacles = play["Init"].GetComponent<ObstacleManager>();
@@ -122,16 +94,16 @@ public class StoryTests
 	[Fact]
 	public void Story1PractiseTwoWavesAndTheBossThenTheLevelSelect()
 	{
-		using (Play play = Story(3)) {
+		using (Play play = Play.Story(3)) {
 			StartStory1Wave(play);
-			Dodge(play, () => Box(play).EventID == 4, 400);
+			Dodge(play, () => play.Box.EventID == 4, 400);
 			play.Run("wait 6");
 			Assert.False(play["music"].audio.isPlaying);
-			Lines(play, 2);
+			play.Lines(2);
 			Assert.True(play["Init"].GetComponent<Level01_03>().enabled);
 			Dodge(play, () => play["bosshaft"].activeSelf, 400);
 			play.Run("wait 5");
-			Lines(play, 1);
+			play.Lines(1);
 			Assert.Equal(2, PlayerPrefs.GetInt("storyProgress"));
 			play.Run("wait 10.1");
 			Assert.Contains("[level] 1", play.Log);
@@ -141,7 +113,7 @@ public class StoryTests
 	[Fact]
 	public void AHitInAWaveRestartsItAndAWaveEndsOnceItsFiftyEnemiesHaveGone()
 	{
-		using (Play play = Story(3)) {
+		using (Play play = Play.Story(3)) {
 			StartStory1Wave(play);
 			EnemyManager enemies = play["Init"].GetComponent<EnemyManager>();
 			Dodge(play, () => enemies.ReUseCount == 3, 60);
@@ -154,17 +126,17 @@ public class StoryTests
 
 			Dodge(play, () => !enemies.endless, 400);
 			Assert.True(enemies.ActiveEnemies > 0);
-			Assert.True(Box(play).hide);
+			Assert.True(play.Box.hide);
 			Dodge(play, () => enemies.ActiveEnemies == 0, 30);
 			play.Host.Frame();
-			Assert.False(Box(play).hide);
+			Assert.False(play.Box.hide);
 		}
 	}
 
 	[Fact]
 	public void BulletsCountOnATentacleAndTheThirdKillsIt()
 	{
-		using (Play play = Story(3)) {
+		using (Play play = Play.Story(3)) {
 			StartStory1Wave(play);
 			GameObject tentacle = play["Init"].GetComponent<EnemyManager>().Enemy_pool[0].GetComponent<EnemyBehaviour>().AnimatedTentacle;
 			tentacle.SetActive(true);
@@ -189,8 +161,8 @@ public class StoryTests
 	[Fact]
 	public void DialogTypesTheChosenLanguageUnderTheSpeakerAndItsParticlesFollow()
 	{
-		using (Play play = Story(3, "de")) {
-			play.Until(() => !Box(play).hide, 15);
+		using (Play play = Play.Story(3, "de")) {
+			play.Until(() => !play.Box.hide, 15);
 			play.Run("wait 0.2");
 			Assert.Equal("Marry", GUI.lastFrame.First(d => d.style == "displayName").text);
 			string typed = GUI.lastFrame.First(d => d.style == "box").text;
@@ -200,16 +172,16 @@ public class StoryTests
 			play.Run("tap ➥", "wait 0.1");
 			Assert.Equal("Da ist die Stadt.", GUI.lastFrame.First(d => d.style == "box").text);
 			play.Run("tap ➥", "wait 0.1");
-			Assert.Equal("Berry", Box(play).NameOfSpeaker);
+			Assert.Equal("Berry", play.Box.NameOfSpeaker);
 			Assert.Equal(new[] { false, true, false }, new[] { "speakParticles01", "speakParticles02", "speakParticles03" }.Select(n => play[n].activeSelf));
-			Assert.True(Box(play).hide);
+			Assert.True(play.Box.hide);
 		}
 	}
 
 	[Fact]
 	public void CityBuildingsAreReusedWithRandomTexturesAndTheCameraShakes()
 	{
-		using (Play play = Story(3)) {
+		using (Play play = Play.Story(3)) {
 			Transform camera = play["Main Camera"].transform;
 			float low = float.MaxValue, high = float.MinValue;
 			for (int i = 0; i < 120; i++) {
@@ -231,7 +203,7 @@ public class StoryTests
 	static void StartChase(Play play)
 	{
 		play.Until(() => GUI.lastFrame.Any(d => d.kind == "Button" && d.text == "➥"), 10);
-		Lines(play, 2);
+		play.Lines(2);
 		Assert.True(play["chaseCam"].activeSelf);
 		play.Run("send chaseCam TouchAction r");
 		Assert.Equal(0.1f, Time.timeScale);
@@ -240,17 +212,17 @@ public class StoryTests
 	[Fact]
 	public void Story2ChasesTheBirdsTalksWithTheBossAndEnds()
 	{
-		using (Play play = Story(4)) {
+		using (Play play = Play.Story(4)) {
 			StartChase(play);
 			play.Run("tap r");
 			Assert.Equal(1, Time.timeScale);
 			Assert.Contains("[sound] success", play.Log);
 			play.Run("wait 3", "send chaseCam ChaseEnd");
 			Assert.False(play["chaseCam"].activeSelf);
-			Lines(play, 6);
+			play.Lines(6);
 			Assert.True(play["sequence02"].activeSelf);
 			play.Run("wait 3", "send sequence02 AnimationEnd");
-			Lines(play, 1);
+			play.Lines(1);
 			Assert.Equal(3, PlayerPrefs.GetInt("storyProgress"));
 			play.Run("wait 10.1");
 			Assert.Contains("[level] 1", play.Log);
@@ -260,7 +232,7 @@ public class StoryTests
 	[Fact]
 	public void InTheChaseAWrongArrowOrNoneInTimeRestartsIt()
 	{
-		using (Play play = Story(4)) {
+		using (Play play = Play.Story(4)) {
 			StartChase(play);
 			play["chaseCam"].animation["Level02_chase_cam01"].time = 5;
 			play.Run("tap l", "wait 0.2");
