@@ -77,9 +77,7 @@ public class EndingTests
 			Assert.Equal("Larry", play.Box.NameOfSpeaker);
 			Assert.True(play.Box.hide);
 			play.Run("tap target");
-			Assert.Equal(7, PlayerPrefs.GetInt("storyProgress"));
-			play.Run("wait 5.1");
-			Assert.Contains("[level] 1", play.Log);
+			play.EndsStory(7, 5);
 		}
 	}
 

@@ -56,6 +56,15 @@ public class Play : IDisposable
 		}
 	}
 
+	//Checks the story's progress, then that the closing fade of the given seconds loads the level
+	//select.
+	public void EndsStory(int progress, float fade = 10)
+	{
+		Assert.Equal(progress, PlayerPrefs.GetInt("storyProgress"));
+		Run("wait " + (fade + 0.1f).ToString(System.Globalization.CultureInfo.InvariantCulture));
+		Assert.Contains("[level] 1", Log);
+	}
+
 	//Runs frames until the condition holds, for at most the given seconds of frames.
 	public void Until(Func<bool> condition, float seconds = 30)
 	{

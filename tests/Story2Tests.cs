@@ -26,9 +26,7 @@ public class Story2Tests
 			}
 			play.Lines(2);
 			Assert.True(play["allBirds"].activeSelf);
-			Assert.Equal(4, PlayerPrefs.GetInt("storyProgress"));
-			play.Run("wait 10.1");
-			Assert.Contains("[level] 1", play.Log);
+			play.EndsStory(4);
 		}
 	}
 
@@ -63,9 +61,7 @@ public class Story2Tests
 				}
 			}
 			play.Run("send railCam Ended", "tap lastOne", "wait 0.1");
-			Assert.Equal(5, PlayerPrefs.GetInt("storyProgress"));
-			play.Run("wait 10.1");
-			Assert.Contains("[level] 1", play.Log);
+			play.EndsStory(5);
 		}
 	}
 
@@ -136,9 +132,7 @@ public class Story2Tests
 			play.Until(() => !play.Box.hide, 30);
 			play.Run("release");
 			play.Lines(2);
-			Assert.Equal(6, PlayerPrefs.GetInt("storyProgress"));
-			play.Run("wait 10.1");
-			Assert.Contains("[level] 1", play.Log);
+			play.EndsStory(6);
 		}
 	}
 

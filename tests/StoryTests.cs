@@ -55,9 +55,7 @@ public class StoryTests
 			Assert.Equal(1342, IntroCutscene.pipescore);
 			Assert.False(play["player"].activeSelf);
 			play.Lines(7);
-			Assert.Equal(1, PlayerPrefs.GetInt("storyProgress"));
-			play.Run("wait 10.1");
-			Assert.Contains("[level] 1", play.Log);
+			play.EndsStory(1);
 		}
 	}
 
@@ -104,9 +102,7 @@ public class StoryTests
 			Dodge(play, () => play["bosshaft"].activeSelf, 400);
 			play.Run("wait 5");
 			play.Lines(1);
-			Assert.Equal(2, PlayerPrefs.GetInt("storyProgress"));
-			play.Run("wait 10.1");
-			Assert.Contains("[level] 1", play.Log);
+			play.EndsStory(2);
 		}
 	}
 
@@ -223,9 +219,7 @@ public class StoryTests
 			Assert.True(play["sequence02"].activeSelf);
 			play.Run("wait 3", "send sequence02 AnimationEnd");
 			play.Lines(1);
-			Assert.Equal(3, PlayerPrefs.GetInt("storyProgress"));
-			play.Run("wait 10.1");
-			Assert.Contains("[level] 1", play.Log);
+			play.EndsStory(3);
 		}
 	}
 
