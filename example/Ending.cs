@@ -33,7 +33,8 @@ public partial class Host
 		defeat.explosionSound02 = Clip("big explosion");
 		GameObject boss = Animated("boss", -40, 3, 0, finalBoss);
 
-		GameObject birds = Make("birds", 0, 0, 0);
+		//The birds wait out of the boss's line of fire until the dodging starts.
+		GameObject birds = Make("birds", 0, 0, 10);
 		birds.AddComponent<Rigidbody>().isKinematic = true;
 		BoxCollider birdsBox = birds.AddComponent<BoxCollider>();
 		birdsBox.isTrigger = true;
@@ -77,9 +78,11 @@ public partial class Host
 
 		GameObject camDefeat = MakeCamera("camDefeat", -20, 10, -20);
 		camDefeat.SetActive(false);
-		GameObject camDefeat2 = MakeCamera("camDefeat2", 0, 0, -10);
+		//The defeat plays beyond the reach of the boss's bullets (x 60), looking back at the boss.
+		GameObject camDefeat2 = MakeCamera("camDefeat2", 86, 1, -12);
+		camDefeat2.transform.rotation = Quaternion.Euler(0, -90, 0);
 		camDefeat2.SetActive(false);
-		Solid("target", 0, 0, 0, 2, 2, 2).layer = 11;
+		Solid("target", -40, 0, 0, 6, 6, 6).layer = 11;
 
 		Level06_01 level = init.AddComponent<Level06_01>();
 		level.birds = birds;
@@ -112,9 +115,9 @@ public partial class Host
 		fight.camTargetGameplay = level.camGameplay;
 		fight.camTargetDefeat01 = Target("camTargetDefeat01", -20, 20, -20);
 		fight.camTargetDefeat02 = Target("camTargetDefeat02", -10, 20, -20);
-		fight.birdtarget02 = Target("birdtarget02", 0, 0, -5);
-		fight.birdtarget03 = Target("birdtarget03", 0, 5, -5);
-		fight.birdtarget04 = Target("birdtarget04", 0, 0, -12);
+		fight.birdtarget02 = Target("birdtarget02", 80, 0, -5);
+		fight.birdtarget03 = Target("birdtarget03", 80, 5, -5);
+		fight.birdtarget04 = Target("birdtarget04", 80, 0, -12);
 		fight.muzzleflashes = Make("muzzleflashes", 0, 0, -9, null, false);
 		fight.shotSound = Clip("shot");
 		fight.explosionSound01 = Clip("explosion");

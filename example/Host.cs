@@ -97,7 +97,11 @@ public partial class Host
 	{
 		int number;
 		object value = argument == null ? null : int.TryParse(argument, out number) ? (object)number : argument;
-		Engine.Find(target).SendMessage(method, value);
+		GameObject o = Engine.Find(target);
+		if (!o.activeInHierarchy) {
+			throw new ArgumentException(target + " is not active");
+		}
+		o.SendMessage(method, value);
 		Frame();
 	}
 

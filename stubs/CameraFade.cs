@@ -14,7 +14,7 @@ public static class CameraFade
 	static float duration, delay, elapsed;
 	static Action onComplete;
 	//The alpha of the colour over the screen.
-	public static float alpha;
+	static float alpha;
 
 	public static void StartAlphaFade(Color newScreenOverlayColor, bool isFadeIn, float fadeDuration, float fadeDelay = 0, Action OnFadeFinish = null)
 	{

@@ -71,7 +71,6 @@ namespace UnityEngine
 
 		public static int depth
 		{
-			get { return current == null ? 0 : current.guiDepth; }
 			set {
 				if (current != null) {
 					current.guiDepth = value;

@@ -67,6 +67,9 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
+		//Placeholder clips last a second, as the animation clips do.
+		internal float length = 1;
+
 		public AudioClip(string name) { this.name = name; }
 	}
 
@@ -81,17 +84,25 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public float volume = 1;
-		public bool isPlaying;
+		AudioClip playing;
+		float playEnd;
+
+		//From Play of a clip until its length has passed (a looping source keeps on) or Stop.
+		public bool isPlaying
+		{
+			get { return playing != null && (loop || Time.time < playEnd); }
+		}
 
 		public void Play()
 		{
-			isPlaying = true;
+			playing = clip;
+			playEnd = Time.time + (clip != null ? clip.length : 0);
 			Heard(clip);
 		}
 
 		public void Stop()
 		{
-			isPlaying = false;
+			playing = null;
 		}
 
 		public void PlayOneShot(AudioClip oneShot)
@@ -165,11 +176,10 @@ namespace UnityEngine
 		}
 	}
 
+	//Particles are not drawn here: playing and stopping them has no effect.
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying;
-
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 }

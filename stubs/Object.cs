@@ -31,7 +31,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object other) { return this == other as Object; }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
@@ -105,8 +104,12 @@ namespace UnityEngine
 			return component;
 		}
 
+		//Calls the method on every behaviour of an active object; an inactive one gets nothing.
 		public void SendMessage(string methodName, object value = null)
 		{
+			if (!activeInHierarchy) {
+				return;
+			}
 			foreach (Component c in components.ToArray()) {
 				if (c is MonoBehaviour && !c.destroyed) {
 					Engine.Send((MonoBehaviour)c, methodName, value);
@@ -170,7 +173,6 @@ namespace UnityEngine
 		public override string name
 		{
 			get { return gameObject.name; }
-			set { gameObject.name = value; }
 		}
 
 		public Transform transform { get { return gameObject.transform; } }
@@ -178,7 +180,6 @@ namespace UnityEngine
 		public string tag
 		{
 			get { return gameObject.tag; }
-			set { gameObject.tag = value; }
 		}
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
@@ -326,7 +327,6 @@ namespace UnityEngine
 
 		public Vector3 eulerAngles
 		{
-			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value); }
 		}
 

@@ -59,10 +59,9 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
-		internal Vector3 worldCenter { get { return transform.TransformPoint(center); } }
+		internal Vector3 worldCenter { get { return transform.position; } }
 
 		internal Vector3 halfSize
 		{

@@ -131,6 +131,7 @@ public class Story2Tests
 			play.Run("hold 960 540");
 			play.Until(() => !play.Box.hide, 30);
 			play.Run("release");
+			Assert.Contains("[sound] gun", play.Log);
 			play.Lines(2);
 			play.EndsStory(6);
 		}

@@ -174,7 +174,7 @@ public class TitleTests
 	}
 
 	[Fact]
-	public void ScoreMenuRestartsARoundOrGoesBackToTheTitle()
+	public void ScoreMenuRestartsARoundWhereFlipsCountOrGoesBackToTheTitle()
 	{
 		using (Play play = new Play(0)) {
 			StartRound(play);
@@ -184,6 +184,8 @@ public class TitleTests
 			Assert.False(Init.died);
 			Assert.False(play["menu2"].activeSelf);
 			Assert.True(play["player"].GetComponent<Flap>().enabled);
+			play.Run("turn player 100", "turn player 100", "turn player 100", "turn player 100");
+			Assert.Equal(1, Init.threesixtyscore);
 			Die(play);
 			play.Run("tap titlemenu");
 			Assert.True(play["menu"].activeSelf);
@@ -250,10 +252,10 @@ public class TitleTests
 	{
 		using (Play play = new Play(0)) {
 			Transform tile = play["lvlTile"].transform, cloud = play["cloud"].transform;
-			float turn = play["light"].transform.eulerAngles.y;
+			Quaternion turn = play["light"].transform.rotation;
 			play.Until(() => tile.position.x > -30 && tile.position.x < -25, 8);
 			play.Until(() => tile.position.x > -21, 2);
-			Assert.True(play["light"].transform.eulerAngles.y > turn);
+			Assert.True(Quaternion.Angle(turn, play["light"].transform.rotation) > 1);
 			Assert.Equal(1, play["music"].audio.volume, 1);
 			play.Until(() => cloud.position.x < -14, 20);
 			play.Until(() => cloud.position.x > 19, 1);
