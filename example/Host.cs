@@ -30,6 +30,7 @@ public partial class Host
 		Engine.Levels[8] = BuildStory6;
 		Engine.Levels[9] = BuildStory7;
 		Engine.Levels[10] = BuildCredits;
+		Engine.Levels[11] = BuildStats;
 	}
 
 	public void Load(int level)

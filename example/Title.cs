@@ -1,4 +1,5 @@
-//Level 0: the title menu, the endless round and the score menu. Level 1: the level select.
+//Level 0: the title menu, the endless round and the score menu. Level 1: the level select. Level 11:
+//the stats.
 using UnityEngine;
 
 public partial class Host
@@ -123,6 +124,12 @@ public partial class Host
 			pipe.AddComponent<LevelSelectPipe>().camObj = camera;
 			select.levelPipes[i] = pipe;
 		}
+		AddPause();
+	}
+
+	void BuildStats()
+	{
+		Make("Stats", 0, 0, 0).AddComponent<Stats>().fontSkin = Skin("fontSkin");
 		AddPause();
 	}
 

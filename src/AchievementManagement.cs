@@ -350,6 +350,12 @@ public class AchievementManagement
 		});
 	}
 
+	//This method is called when the player wants to sign out of Google Play.
+	public static void SignOut()
+	{
+		((PlayGamesPlatform) Social.Active).SignOut();
+	}
+
 	//We call this method when a user wants access to an authentication method outside of the
 	//achievement/leaderboard screen.
 	public static bool UserAuthenticated()

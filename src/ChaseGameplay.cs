@@ -2,8 +2,9 @@
  * OnEnable saves the physics step, starts the music and plays the chase camera animation from its
  * start. TouchAction highlights the requested arrow, drops into slow motion and arms a timeout.
  * Until the timeout fires, a tap is raycast against layer 8: hitting the arrow whose name matches
- * the direction restores normal time, and anything else calls Loose. Loose flashes red, restarts
- * the music, rewinds the animation and restores normal time for a retry. ChaseEnd enables
+ * the direction restores normal time, and anything else calls Loose. Loose cancels the timeout,
+ * flashes red, restarts the music, rewinds the animation and restores normal time for a retry, so
+ * a wrong tap loses once. ChaseEnd enables
  * Level02_02 and switches this object off.
  */
 using UnityEngine;
@@ -172,6 +173,7 @@ public class ChaseGameplay : MonoBehaviour
 
     void Loose()
     {
+        CancelInvoke("EndTouchAction");
         CameraFade.StartAlphaFade(Color.red, true, 1, 0);
         audio.PlayOneShot(dieSound);
         music.GetComponent<MusicControl>().PlayMusic(0, 1, true, true);

@@ -81,6 +81,7 @@ public class Menu : MonoBehaviour {
 			AchievementManagement.ShowAchievements();
 			break;
 		case "logout":
+			AchievementManagement.SignOut();
 			break;
 		case "onlineback":
 			initObj.GetComponent<Init>().ShowHighscore = true;

@@ -36,6 +36,12 @@ namespace GooglePlayGames
 			callback(true);
 		}
 
+		public void SignOut()
+		{
+			signedIn = false;
+			Engine.Log("[social] signed out");
+		}
+
 		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
 			double best;

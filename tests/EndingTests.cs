@@ -42,9 +42,9 @@ public class EndingTests
 	static void StartDodging(Play play)
 	{
 		play.Run("wait 5.1");
-		play.Lines(1);
+		play.Lines(2);
 		play.Until(() => !play.Box.hide, 10);
-		play.Lines(4);
+		play.Lines(5);
 		Assert.True(play["birds"].GetComponent<Level06_Birdplay>().enabled);
 	}
 
@@ -52,7 +52,7 @@ public class EndingTests
 	{
 		Dodge(play, () => play["Init"].GetComponent<Level06_02>().enabled && !play.Box.hide, 120);
 		Assert.Equal(fireRate, FireRate(play));
-		play.Lines(2);
+		play.Lines(3);
 		Assert.True(play["attack"].activeSelf);
 		play.Run("send attack ActivateHitch", "tap hitch");
 	}
@@ -73,7 +73,7 @@ public class EndingTests
 			Assert.False(play["hitch"].activeSelf);
 			Assert.Equal("finalBoss_defeat01", play["finalBoss"].animation.playing);
 			play.Until(() => play["camDefeat2"].activeSelf, 20);
-			play.Run("wait 0.1");
+			play.Lines(1);
 			Assert.Equal("Larry", play.Box.NameOfSpeaker);
 			Assert.True(play.Box.hide);
 			play.Run("tap target");

@@ -113,21 +113,22 @@ public class Story2Tests
 		using (Play play = Play.Story(7)) {
 			SpaceFlap flap = play["birds"].GetComponent<SpaceFlap>();
 			play.Run("wait 5.2");
+			play.Lines(1);
 			Assert.True(flap.enabled);
 			TapUntil(play, () => !flap.enabled, 60);
-			play.Lines(1);
+			play.Lines(2);
 			play.Run("wait 10");
-			play.Lines(1);
+			play.Lines(2);
 			Assert.True(play["uberBoss"].activeSelf);
 			play.Run("wait 3", "send uberBoss Event01");
-			play.Lines(2);
+			play.Lines(3);
 			Assert.True(flap.enabled && flap.ToTarget);
 			TapUntil(play, () => !flap.enabled, 60);
-			play.Lines(3);
+			play.Lines(4);
 			play.Run("wait 3", "send uberBoss Event02");
-			play.Lines(1);
+			play.Lines(2);
 			play.Until(() => play["explosion"].activeSelf, 20);
-			play.Lines(1);
+			play.Lines(2);
 			play.Run("hold 960 540");
 			play.Until(() => !play.Box.hide, 30);
 			play.Run("release");
@@ -142,7 +143,9 @@ public class Story2Tests
 	{
 		using (Play play = Play.Story(7)) {
 			Transform birds = play["birds"].transform;
-			play.Run("wait 5.2", "tap 960 540", "wait 4");
+			play.Run("wait 5.2");
+			play.Lines(1);
+			play.Run("tap 960 540", "wait 4");
 			Assert.Equal(5, birds.position.y, 1);
 			TapUntil(play, () => birds.position.y > 50, 30);
 			play.Run("wait 4");

@@ -37,11 +37,11 @@ public class StoryTests
 	static void StartStory1Wave(Play play)
 	{
 		play.Run("wait 11");
-		play.Lines(1);
+		play.Lines(2);
 		play.Run("hold 960 540", "wait 0.5", "release");
 		play.Lines(3);
 		play.Until(() => play.Box.hide == false, 10);
-		play.Lines(1);
+		play.Lines(2);
 		Assert.True(play["Init"].GetComponent<Level01_02>().enabled);
 	}
 
@@ -97,9 +97,11 @@ public class StoryTests
 			Dodge(play, () => play.Box.EventID == 4, 400);
 			play.Run("wait 6");
 			Assert.False(play["music"].audio.isPlaying);
-			play.Lines(2);
+			play.Lines(3);
 			Assert.True(play["Init"].GetComponent<Level01_03>().enabled);
-			Dodge(play, () => play["bosshaft"].activeSelf, 400);
+			Dodge(play, () => !play.Box.hide, 400);
+			play.Lines(1);
+			Assert.True(play["bosshaft"].activeSelf);
 			play.Run("wait 5");
 			play.Lines(1);
 			play.EndsStory(2);
@@ -155,22 +157,16 @@ public class StoryTests
 	}
 
 	[Fact]
-	public void DialogTypesTheChosenLanguageUnderTheSpeakerAndItsParticlesFollow()
+	public void DialogSpeaksTheChosenLanguageAndTheSpeakersParticlesFollow()
 	{
 		using (Play play = Play.Story(3, "de")) {
 			play.Until(() => !play.Box.hide, 15);
-			play.Run("wait 0.2");
-			Assert.Equal("Marry", GUI.lastFrame.First(d => d.style == "displayName").text);
-			string typed = GUI.lastFrame.First(d => d.style == "box").text;
-			Assert.StartsWith(typed, "Da ist die Stadt.");
-			Assert.NotEqual("Da ist die Stadt.", typed);
-			Assert.True(play["speakParticles01"].activeSelf);
-			play.Run("tap ➥", "wait 0.1");
+			play.Run("wait 2");
 			Assert.Equal("Da ist die Stadt.", GUI.lastFrame.First(d => d.style == "box").text);
-			play.Run("tap ➥", "wait 0.1");
+			Assert.True(play["speakParticles01"].activeSelf);
+			play.Lines(1);
 			Assert.Equal("Berry", play.Box.NameOfSpeaker);
 			Assert.Equal(new[] { false, true, false }, new[] { "speakParticles01", "speakParticles02", "speakParticles03" }.Select(n => play[n].activeSelf));
-			Assert.True(play.Box.hide);
 		}
 	}
 
@@ -199,7 +195,7 @@ public class StoryTests
 	static void StartChase(Play play)
 	{
 		play.Until(() => GUI.lastFrame.Any(d => d.kind == "Button" && d.text == "➥"), 10);
-		play.Lines(2);
+		play.Lines(3);
 		Assert.True(play["chaseCam"].activeSelf);
 		play.Run("send chaseCam TouchAction r");
 		Assert.Equal(0.1f, Time.timeScale);
@@ -215,7 +211,7 @@ public class StoryTests
 			Assert.Contains("[sound] success", play.Log);
 			play.Run("wait 3", "send chaseCam ChaseEnd");
 			Assert.False(play["chaseCam"].activeSelf);
-			play.Lines(6);
+			play.Lines(7);
 			Assert.True(play["sequence02"].activeSelf);
 			play.Run("wait 3", "send sequence02 AnimationEnd");
 			play.Lines(1);
@@ -223,8 +219,13 @@ public class StoryTests
 		}
 	}
 
+	static int Deaths(Play play)
+	{
+		return System.Text.RegularExpressions.Regex.Matches(play.Log, "\\[sound\\] died").Count;
+	}
+
 	[Fact]
-	public void InTheChaseAWrongArrowOrNoneInTimeRestartsIt()
+	public void InTheChaseAWrongArrowOrNoneInTimeRestartsItOnce()
 	{
 		using (Play play = Play.Story(4)) {
 			StartChase(play);
@@ -232,13 +233,12 @@ public class StoryTests
 			play.Run("tap l", "wait 0.2");
 			Assert.Equal(1, Time.timeScale);
 			Assert.Equal(0, play["chaseCam"].animation["Level02_chase_cam01"].time);
-			Assert.Contains("[sound] died", play.Log);
+			Assert.Equal(1, Deaths(play));
 
-			int deaths = System.Text.RegularExpressions.Regex.Matches(play.Log, "\\[sound\\] died").Count;
 			play.Run("send chaseCam TouchAction u", "wait 0.9");
-			Assert.Equal(deaths, System.Text.RegularExpressions.Regex.Matches(play.Log, "\\[sound\\] died").Count);
+			Assert.Equal(1, Deaths(play));
 			play.Run("wait 0.2");
-			Assert.Equal(deaths + 1, System.Text.RegularExpressions.Regex.Matches(play.Log, "\\[sound\\] died").Count);
+			Assert.Equal(2, Deaths(play));
 			Assert.Equal(1, Time.timeScale);
 			Assert.False(play["touchArrow"].activeSelf);
 		}

@@ -184,8 +184,8 @@ public class TitleTests
 			Assert.False(Init.died);
 			Assert.False(play["menu2"].activeSelf);
 			Assert.True(play["player"].GetComponent<Flap>().enabled);
-			play.Run("turn player 100", "turn player 100", "turn player 100", "turn player 100");
-			Assert.Equal(1, Init.threesixtyscore);
+			play.Run("turn player 100", "turn player 100");
+			Assert.Equal(1, Init.oneeightyscore);
 			Die(play);
 			play.Run("tap titlemenu");
 			Assert.True(play["menu"].activeSelf);
@@ -235,15 +235,37 @@ public class TitleTests
 	}
 
 	[Fact]
-	public void AchievementsAreCheckedOnlyOnceSignedIn()
+	public void AfterLogoutARoundReportsNothingAndMedalsSignInAgain()
 	{
-		using (Play play = new Play(99, () => PlayerPrefs.SetInt("highscore", 5000))) {
-			AchievementManagement.ActivateGooglePlay();
-			AchievementManagement.CheckAllAchievements();
+		using (Play play = new Play(0, () => PlayerPrefs.SetInt("highscore", 5000))) {
+			play.Run("tap online", "tap logout", "tap onlineback");
+			Assert.Contains("[social] signed out", play.Log);
+			StartRound(play);
+			Die(play);
 			Assert.DoesNotContain("[social] achievement", play.Log);
-			AchievementManagement.BeSocial();
-			AchievementManagement.CheckAllAchievements();
+			play.Run("tap titlemenu", "tap online", "tap medals");
+			Assert.Equal(2, Count(play, "[social] signed in"));
 			Assert.Contains("[social] achievement YOUR_SCORE1_ACHIEVEMENT_ID 100", play.Log);
+		}
+	}
+
+	[Fact]
+	public void StatsShowTheSavedTotalsAndHomeGoesBackToTheTitle()
+	{
+		using (Play play = new Play(0)) {
+			for (int round = 0; round < 2; round++) {
+				play.Run(round == 0 ? "tap start" : "tap restart");
+				play.Until(() => play["player"].GetComponent<Flap>().enabled, 3);
+				play.Run("turn player 100", "turn player 100");
+				Die(play);
+			}
+			play.Run("tap titlemenu", "tap settings", "tap stats", "wait 0.1");
+			string[] shown = GUI.lastFrame.Where(d => d.kind == "Label").Select(d => d.text).ToArray();
+			string[] expected = { "Best score", "50", "Pipes", "0", "180s", "1", "270s", "0", "360s", "0", "Rounds", "2",
+				"Time played", "2 s", "Longest round", "1 s" };
+			Assert.Equal(expected, shown);
+			play.Run("tap pauseButton", "tap home", "wait 0.1");
+			Assert.Equal(2, Count(play, "[level] 0"));
 		}
 	}
 
