@@ -7,17 +7,17 @@ public partial class Host
 	{
 		GameObject camObj = MakeCamera("camObj", 0, 10, -30);
 		GameObject init = Make("Init", 0, 0, 0);
-		AddDialog(init, "Story6.xml");
+		AddDialog(init, "Story6.xml", 0, 0, 10);
 		GameObject music = Music("final music", "fight music", "attack music");
 
 		GameObject finalBoss = Animated("finalBoss", -40, 0, 0);
 		CameraShaker bossShaker = finalBoss.AddComponent<CameraShaker>();
 		bossShaker.shake = true;
-		GameObject cockpit = Make("cockpit", -40, 0, 0, finalBoss);
+		GameObject cockpit = Visible("cockpit", -40, 0, 0, finalBoss);
 		GameObject gun = Target("gun", -38, 0, 0, 90);
 		gun.transform.parent = cockpit.transform;
 		gun.AddComponent<AudioSource>().clip = Clip("boss shot");
-		GameObject bullet = Make("bossBullet", 0, 0, 0, null, false);
+		GameObject bullet = Visible("bossBullet", 0, 0, 0, null, false);
 		bullet.layer = 9;
 		BoxCollider bulletBox = bullet.AddComponent<BoxCollider>();
 		bulletBox.isTrigger = true;
@@ -27,14 +27,14 @@ public partial class Host
 		shooting.bulletPrefab = bullet;
 		shooting.speed = 30;
 		Level06_attackAnim02 defeat = finalBoss.AddComponent<Level06_attackAnim02>();
-		defeat.explosion = Make("bossExplosion", -40, 0, 0, null, false);
-		defeat.explosionBig = Make("bossExplosionBig", -40, 0, 0, null, false);
+		defeat.explosion = Visible("bossExplosion", -40, 0, 0, null, false);
+		defeat.explosionBig = Visible("bossExplosionBig", -40, 0, 0, null, false);
 		defeat.explosionSound = Clip("explosion");
 		defeat.explosionSound02 = Clip("big explosion");
 		GameObject boss = Animated("boss", -40, 3, 0, finalBoss);
 
 		//The birds wait out of the boss's line of fire until the dodging starts.
-		GameObject birds = Make("birds", 0, 0, 10);
+		GameObject birds = Visible("birds", 0, 0, 10);
 		birds.AddComponent<Rigidbody>().isKinematic = true;
 		BoxCollider birdsBox = birds.AddComponent<BoxCollider>();
 		birdsBox.isTrigger = true;
@@ -60,17 +60,17 @@ public partial class Host
 		attack.AddComponent<Animation>();
 		attack.AddComponent<AudioSource>();
 		Level06_attackAnim hitches = attack.AddComponent<Level06_attackAnim>();
-		hitches.attackLight = Make("attackLight", 0, 5, 0, null, false);
+		hitches.attackLight = Visible("attackLight", 0, 5, 0, null, false);
 		hitches.finalBoss = finalBoss;
 		hitches.hitch = Solid("hitch", 0, 2, 0, 2, 2, 2);
 		hitches.hitch.layer = 10;
 		hitches.hitch.collider.enabled = false;
 		Show(hitches.hitch, "inactiveHitch");
-		hitches.muzzleflashes = Make("attackMuzzleflashes", 0, 2, -5, null, false);
+		hitches.muzzleflashes = Visible("attackMuzzleflashes", 0, 2, -5, null, false);
 		hitches.initObj = init;
-		hitches.sparks01 = Make("sparks01", 0, 2, 0, null, false);
-		hitches.sparks02 = Make("sparks02", 0, 2, 0, null, false);
-		hitches.explosion = Make("hitchExplosion", 0, 2, 0, null, false);
+		hitches.sparks01 = Visible("sparks01", 0, 2, 0, null, false);
+		hitches.sparks02 = Visible("sparks02", 0, 2, 0, null, false);
+		hitches.explosion = Visible("hitchExplosion", 0, 2, 0, null, false);
 		hitches.activeHitch = new Material("activeHitch");
 		hitches.inactiveHitch = hitches.hitch.renderer.material;
 		hitches.shotSound = Clip("shot");
@@ -93,9 +93,8 @@ public partial class Host
 		level.camTarget02 = Target("camTarget02", -35, 4, -8);
 		level.camTarget03 = Target("camTarget03", 0, 2, -8);
 		level.camGameplay = Target("camGameplay", 0, 40, -10, 0, 75);
-		level.speedStars01 = Make("speedStars01", 0, 0, 0);
-		level.speedStars02 = Make("speedStars02", 0, 0, 0, null, false);
-		level.arrows = Make("arrows", 0, 0, 0, null, false);
+		level.speedStars02 = Visible("speedStars02", 0, 0, 0, null, false);
+		level.arrows = Visible("arrows", 0, 0, 0, null, false);
 		level.music = music;
 		level.crowSound = Clip("crow");
 		level.bossLaughingSound = Clip("boss laughing");
@@ -114,11 +113,10 @@ public partial class Host
 		fight.camTargetBirds = level.camTarget03;
 		fight.camTargetGameplay = level.camGameplay;
 		fight.camTargetDefeat01 = Target("camTargetDefeat01", -20, 20, -20);
-		fight.camTargetDefeat02 = Target("camTargetDefeat02", -10, 20, -20);
 		fight.birdtarget02 = Target("birdtarget02", 80, 0, -5);
 		fight.birdtarget03 = Target("birdtarget03", 80, 5, -5);
 		fight.birdtarget04 = Target("birdtarget04", 80, 0, -12);
-		fight.muzzleflashes = Make("muzzleflashes", 0, 0, -9, null, false);
+		fight.muzzleflashes = Visible("muzzleflashes", 0, 0, -9, null, false);
 		fight.shotSound = Clip("shot");
 		fight.explosionSound01 = Clip("explosion");
 		fight.music = music;
@@ -130,13 +128,13 @@ public partial class Host
 	void BuildStory7()
 	{
 		GameObject init = Make("Init", 0, 0, 0);
-		AddDialog(init, "Story7.xml");
+		AddDialog(init, "Story7.xml", 0, 0, 0);
 		Level07_01 level = init.AddComponent<Level07_01>();
 		level.camObj = MakeCamera("camObj", 0, 0, -20);
-		level.birds = Make("birds", 0, 0, 0);
+		level.birds = Visible("birds", 0, 0, 0);
 		level.boss = Make("boss", 0, 10, 20);
 		Show(level.boss, "boss");
-		level.flappy = Make("flappy", 0, 0, 0, null, false);
+		level.flappy = Visible("flappy", 0, 0, 0, null, false);
 		level.flappyTarget01 = Target("flappyTarget01", 5, 0, 10);
 		level.flappyTarget02 = Target("flappyTarget02", 5, 0, 7);
 		level.flappyTarget03 = Target("flappyTarget03", 2, 0, 0);
@@ -151,25 +149,23 @@ public partial class Host
 		level.bossTarget02 = Target("bossTarget02", -8, 10, 20);
 		level.bossTarget03 = Target("bossTarget03", 0, 10, 20);
 		level.bossTarget04 = Target("bossTarget04", 0, 12, 25);
-		level.bossTarget05 = Target("bossTarget05", 0, 12, 25);
 		level.birdsTarget01 = Target("birdsTarget01", 0, 0, 0);
 		level.birdsTarget02 = Target("birdsTarget02", 0, 0, 2);
 		level.birdsTarget03 = Target("birdsTarget03", 0, 0, 4);
 		level.birdsTarget04 = Target("birdsTarget04", 0, 0, 5);
 		level.birdsTarget05 = Target("birdsTarget05", 0, 0, 45);
-		level.beamParticles = Make("beamParticles", 0, 12, 25, null, false);
+		level.beamParticles = Visible("beamParticles", 0, 12, 25, null, false);
 		level.beamParticleTarget = Target("beamParticleTarget", 0, 12, 19);
-		level.weapon01 = Make("weapon01", -3, 20, 10, null, false);
-		level.weapon02 = Make("weapon02", 0, 20, 10, null, false);
-		level.weapon03 = Make("weapon03", 3, 20, 10, null, false);
+		level.weapon01 = Visible("weapon01", -3, 20, 10, null, false);
+		level.weapon02 = Visible("weapon02", 0, 20, 10, null, false);
+		level.weapon03 = Visible("weapon03", 3, 20, 10, null, false);
 		level.weaponTarget01 = Target("weaponTarget01", -3, 4, 10);
 		level.weaponTarget02 = Target("weaponTarget02", 0, 4, 10);
 		level.weaponTarget03 = Target("weaponTarget03", 3, 4, 10);
-		level.lightObj = Make("light", 0, 10, 0);
+		level.lightObj = Visible("light", 0, 10, 0);
 		level.lightTarget = Target("lightTarget", 0, 10, 0, 30, 50);
 		level.musicObj = Make("music", 0, 0, 0);
 		level.musicObj.AddComponent<AudioSource>();
-		level.donau = Clip("donau");
 		level.credits01 = Clip("credits music");
 		level.crowSound = Clip("crow");
 		level.coinSound = Clip("coin");
@@ -180,7 +176,7 @@ public partial class Host
 	{
 		GameObject camObj = MakeCamera("camObj", 0, 0, -10);
 		GameObject init = Make("Init", 0, 0, 0);
-		AddDialog(init, "Credits.xml");
+		AddDialog(init, "Credits.xml", 0, 0, 0);
 		Level08_credits_01 credits = init.AddComponent<Level08_credits_01>();
 		credits.camObj = camObj;
 		credits.models = new GameObject[7];
@@ -188,12 +184,11 @@ public partial class Host
 			credits.models[i] = Make("model0" + (i + 1), 10 * i, 0, 0);
 			Show(credits.models[i], "model");
 		}
-		credits.arrows = Make("arrows", 0, 0, -10);
-		credits.arrows.transform.parent = camObj.transform;
-		Solid("l", -3, -1.5f, -5, 1, 1, 0.2f, credits.arrows, "l");
-		Solid("r", 3, -1.5f, -5, 1, 1, 0.2f, credits.arrows, "r");
-		Solid("studioLink", -3, 1.5f, -5, 1, 0.5f, 0.2f, credits.arrows, "enemy");
-		Solid("devLink", 3, 1.5f, -5, 1, 0.5f, 0.2f, credits.arrows, "bullet");
+		GameObject arrows = Make("arrows", 0, 0, -10, camObj);
+		Show(Solid("l", -3, -1.5f, -5, 1, 1, 0.2f, arrows, "l"), "l");
+		Show(Solid("r", 3, -1.5f, -5, 1, 1, 0.2f, arrows, "r"), "r");
+		Show(Solid("studioLink", -3, 1.5f, -5, 1, 0.5f, 0.2f, arrows, "enemy"), "studioLink");
+		Show(Solid("devLink", 3, 1.5f, -5, 1, 0.5f, 0.2f, arrows, "bullet"), "devLink");
 		AddPause();
 	}
 }

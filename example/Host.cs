@@ -1,7 +1,8 @@
 /*
- * The host: it plays the engine's part that the scripts don't, as ENGINE.md describes. It starts
- * the engine anew, registers the level builders, runs frames and feeds them the player's input
- * from typed commands (tap, hold, release, wait, key, send, turn, show, quit).
+ * The host: it plays the engine's part that the scripts don't. It starts the engine anew,
+ * registers a builder for each level, runs frames at 60 a second and feeds them the player's input
+ * from typed commands (tap, hold, release, wait, key, send, turn, show, quit), and shows the
+ * player what the screen holds.
  */
 using System;
 using System.Globalization;
@@ -121,10 +122,11 @@ public partial class Host
 			Engine.Log("[text] " + o.name + ": " + o.guiText.text);
 		}
 		Engine.Log("[fade] " + CameraFade.Describe());
+		Engine.Log("[screen] " + Screen.orientation);
 		Camera main = Camera.main;
-		foreach (GameObject o in Engine.Objects.Where(o => main != null && o.activeInHierarchy && (o.renderer != null || o.collider != null) && main.Sees(o.transform.position))) {
+		foreach (GameObject o in Engine.Objects.Where(o => main != null && o.activeInHierarchy && o.renderer != null && o.renderer.enabled && main.Sees(o.transform.position))) {
 			Vector3 p = main.WorldToScreenPoint(o.transform.position);
-			Engine.Log("[see] " + o.name + " " + new Vector2(p.x, p.y));
+			Engine.Log("[see] " + o.name + " " + new Vector2(p.x, p.y) + (o.renderer.material != null ? " " + o.renderer.material.Describe() : string.Empty));
 		}
 	}
 

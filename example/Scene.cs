@@ -32,6 +32,14 @@ public partial class Host
 		return r;
 	}
 
+	//An object that the player sees, drawn with a material named after it.
+	static GameObject Visible(string name, float x, float y, float z, GameObject parent = null, bool active = true)
+	{
+		GameObject o = Make(name, x, y, z, parent, active);
+		Show(o, name);
+		return o;
+	}
+
 	static GameObject MakeCamera(string name, float x, float y, float z, bool main = true)
 	{
 		GameObject o = Make(name, x, y, z);
@@ -72,8 +80,8 @@ public partial class Host
 	}
 
 	//The level's dialog box, disabled until the level's script starts it, with the speakers'
-	//particles that follow who speaks.
-	static DialogBox AddDialog(GameObject init, string file)
+	//particles that follow who speaks, at the speakers' place (x, y, z).
+	static DialogBox AddDialog(GameObject init, string file, float x, float y, float z)
 	{
 		init.AddComponent<AudioSource>();
 		DialogBox box = init.AddComponent<DialogBox>();
@@ -86,11 +94,11 @@ public partial class Host
 		SpeakVisuals visuals = init.AddComponent<SpeakVisuals>();
 		visuals.speakParticles = new GameObject[3];
 		for (int i = 0; i < 3; i++) {
-			visuals.speakParticles[i] = Make("speakParticles0" + (i + 1), i, 0, 0, null, false);
+			visuals.speakParticles[i] = Make("speakParticles0" + (i + 1), x - 1 + i, y + 1, z, null, false);
 			Show(visuals.speakParticles[i], "speakParticles");
 			visuals.speakParticles[i].AddComponent<SpeakingParticles>();
 		}
-		visuals.targets = new[] { Make("speakTarget01", 0, 0, 0), Make("speakTarget02", 0, 2, 0) };
+		visuals.targets = new[] { Make("speakTarget01", x, y + 1, z), Make("speakTarget02", x, y + 1, z) };
 		return box;
 	}
 
@@ -102,9 +110,10 @@ public partial class Host
 		return target;
 	}
 
+	//An animated object that the player sees, with its own sound.
 	static GameObject Animated(string name, float x, float y, float z, GameObject parent = null, bool active = true)
 	{
-		GameObject o = Make(name, x, y, z, parent, active);
+		GameObject o = Visible(name, x, y, z, parent, active);
 		o.AddComponent<Animation>();
 		o.AddComponent<AudioSource>();
 		return o;

@@ -32,10 +32,10 @@ public partial class Host
 		ObstacleManager obstacles = init.AddComponent<ObstacleManager>();
 		obstacles.obstacle = MakeObstacle();
 		obstacles.storyMode = true;
-		DialogBox box = AddDialog(init, "Intro.xml");
+		DialogBox box = AddDialog(init, "Intro.xml", 19, 6, -7);
 		box.skippable = false;
 		IntroCutscene intro = init.AddComponent<IntroCutscene>();
-		intro.menu2 = Make("menu2", 0, 0, 0, null, false);
+		intro.menu2 = Visible("menu2", 0, 0, 0, null, false);
 		intro.logo = logo;
 		intro.activeCam = camObject;
 		intro.player = player;
@@ -63,8 +63,8 @@ public partial class Host
 		dies.swing01 = Clip("swing01");
 		dies.swing02 = Clip("swing02");
 		cutscene.tentacle = Animated("tentacle", 33, 0, -7);
-		cutscene.background = Make("background", 0, 5, 30);
-		cutscene.backgroundFlappy = Make("backgroundFlappy", 30, 5, 30, null, false);
+		cutscene.background = Visible("background", 0, 5, 30);
+		cutscene.backgroundFlappy = Visible("backgroundFlappy", 30, 5, 30, null, false);
 		cutscene.crowSound = Clip("crow");
 		cutscene.music = Music("intro music");
 	}
@@ -74,22 +74,23 @@ public partial class Host
 		GameObject camObject = MakeCameraObject(-40, 4, -20);
 		Engine.Find("Main Camera").GetComponent<CameraShaker>().shake = true;
 		GameObject init = Make("Init", 0, 0, 0);
-		AddDialog(init, "Story1.xml");
+		AddDialog(init, "Story1.xml", -22, 2, -5.76f);
 		GameObject arrows = Make("arrows", -40, 4, -20, camObject, false);
 		Show(Make("arrowLeft", -42, 3, -15, arrows), "arrow");
 		Show(Make("arrowRight", -38, 3, -15, arrows), "arrow");
-		//The screen's lower left and right, where a tap steers the birds to that side.
-		Solid("l", -42.2f, 2.65f, -17, 4.4f, 2.1f, 0.1f, camObject, "l");
-		Solid("r", -37.8f, 2.65f, -17, 4.4f, 2.1f, 0.1f, camObject, "r");
+		//The screen's lower right and left: a tap on "l" steers the birds to the screen's right (z
+		//-13.63), one on "r" to its left (z -5.76).
+		Solid("l", -37.8f, 2.65f, -17, 4.4f, 2.1f, 0.1f, camObject, "l");
+		Solid("r", -42.2f, 2.65f, -17, 4.4f, 2.1f, 0.1f, camObject, "r");
 
-		GameObject birds = Make("birds", -40, 2, -5.76f);
+		GameObject birds = Visible("birds", -40, 2, -5.76f);
 		birds.AddComponent<Rigidbody>().isKinematic = true;
 		birds.AddComponent<BoxCollider>().isTrigger = true;
 		birds.AddComponent<BirdsControls>().enabled = false;
 		GameObject spawn = Target("spawn", -38, 2, -5.76f, 90);
 		spawn.transform.parent = birds.transform;
 		spawn.AddComponent<AudioSource>().clip = Clip("shot");
-		GameObject bullet = Make("bullet", 0, 0, 0, null, false);
+		GameObject bullet = Visible("bullet", 0, 0, 0, null, false);
 		bullet.AddComponent<Rigidbody>().isKinematic = true;
 		BoxCollider bulletBox = bullet.AddComponent<BoxCollider>();
 		bulletBox.isTrigger = true;
@@ -99,14 +100,17 @@ public partial class Host
 		shooting.spawnObjects = new[] { spawn };
 		shooting.bulletPrefab = bullet;
 		shooting.speed = 60;
-		shooting.fireRate = 0.15f;
+		shooting.fireRate = 0.1f;
 
 		GameObject enemy = Solid("enemy", 90, 4, 0, 3, 20, 14, null, "Obstacle");
+		Show(enemy, "enemy");
 		enemy.SetActive(false);
 		EnemyBehaviour enemyBehaviour = enemy.AddComponent<EnemyBehaviour>();
-		GameObject tentacle = Animated("tentacle", 87, 2, 0, enemy, false);
+		enemyBehaviour.speed = 25;
+		//The tentacle stands in the lane that the enemy leaves free, where the birds' shots pass.
+		GameObject tentacle = Animated("tentacle", 90, 2, -13.63f, enemy, false);
 		tentacle.tag = "enemy";
-		tentacle.AddComponent<BoxCollider>().size = new Vector3(2, 6, 2);
+		tentacle.AddComponent<BoxCollider>().size = new Vector3(3, 6, 2);
 		Obstacles_animated animated = tentacle.AddComponent<Obstacles_animated>();
 		animated.tentacleHit = Clip("tentacle hit");
 		animated.tentacleDies = Clip("tentacle dies");
@@ -115,14 +119,14 @@ public partial class Host
 		enemies.enabled = false;
 		enemies.enemy = enemy;
 
-		GameObject city = Make("city", 0, 0, 0, null, false);
+		GameObject city = Visible("city", 0, 0, 0, null, false);
 		GameObject building = Make("building", 20, -6, 8, null, false);
 		Show(building, "building");
 		building.AddComponent<MoveObject>();
 		city.AddComponent<BackgroundObjMovement>().backgroundObject = building;
-		GameObject backgroundStuff = Make("backgroundStuff", 0, 0, 20);
+		GameObject backgroundStuff = Visible("backgroundStuff", 0, 0, 20);
 		GameObject music = Music("level1 music");
-		GameObject bosshaft = Animated("bosshaft", 0, 30, 20, null, false);
+		GameObject bosshaft = Animated("bosshaft", 0, 10, 20, null, false);
 		GameObject camGameplay = Target("camGameplay", -30, 14, -28, 30, 25);
 		GameObject camPractice = Target("camPractice", -30, 3, -5.76f, 90);
 		GameObject camBirds = Target("camBirds", -22, 4, -14);
@@ -131,7 +135,7 @@ public partial class Host
 
 		Level01 level = init.AddComponent<Level01>();
 		level.camObject = camObject;
-		level.cam_target01 = Target("camStart", -40, 4, -20);
+		level.cam_target01 = Target("camStart", -31, 4, -20);
 		level.cam_target02 = camGameplay;
 		level.cam_target03 = camPractice;
 		level.arrows = arrows;
@@ -175,8 +179,8 @@ public partial class Host
 	{
 		GameObject camObject = MakeCameraObject(0, 0, -20);
 		GameObject init = Make("Init", 0, 0, 0);
-		AddDialog(init, "Story2.xml");
-		GameObject music = Music("chase music", "boss music");
+		AddDialog(init, "Story2.xml", 0, 40, 0);
+		GameObject music = Music("chase music");
 		Level02_01 level = init.AddComponent<Level02_01>();
 		level.camObject = camObject;
 		level.Cam_birds = MakeCamera("camBirds", 0, 40, -10);
@@ -184,7 +188,6 @@ public partial class Host
 		level.cam_target01 = Target("cam_target01", 0, 0, -20);
 		level.cam_target02 = Target("cam_target02", 0, 40, -20);
 		level.cam_target03 = Target("cam_target03", 0, 40, -10);
-		level.cam_target_bird01 = Target("cam_target_bird01", 0, 40, -10);
 		level.birds = Make("birds", -10, 40, 0, null, false);
 		Show(level.birds, "birds");
 		level.birds_target01 = Target("birds_target01", 10, 40, 0);
@@ -205,7 +208,7 @@ public partial class Host
 		string[] names = { "l", "u_l", "u", "u_r", "r" };
 		GameObject[] arrows = new GameObject[5];
 		for (int i = 0; i < 5; i++) {
-			arrows[i] = Solid(names[i], -2 + i, 38.5f, 5, 0.8f, 0.8f, 0.2f, chaseCam);
+			arrows[i] = Solid(names[i], -2 + i, 38.5f, 5, 0.8f, 0.8f, 0.2f, chase.touchArrow);
 			arrows[i].layer = 8;
 			Show(arrows[i], "wrongChoice");
 		}
@@ -215,8 +218,10 @@ public partial class Host
 		chase.u_r = arrows[3];
 		chase.r = arrows[4];
 
-		GameObject sequence = Make("sequence", 0, 0, 30, null, false);
+		GameObject sequence = Visible("sequence", 0, 6, 30, null, false);
+		//The boss's end plays through the camera that sequence02 carries.
 		GameObject sequence02 = Make("sequence02", 0, 0, 30, null, false);
+		MakeCamera("sequenceCam", 0, 10, 20).transform.parent = sequence02.transform;
 		GameObject boss = Animated("boss", 0, 10, 40);
 		Level02_Sequence02 end = sequence02.AddComponent<Level02_Sequence02>();
 		end.initObj = init;
@@ -239,11 +244,7 @@ public partial class Host
 		bossTalk.bossLaughingSound = Clip("boss laughing");
 		bossTalk.crowSound = Clip("crow");
 
-		Level02_03 ending = init.AddComponent<Level02_03>();
-		ending.enabled = false;
-		ending.camObject = camObject;
-		ending.SequenceObject = sequence;
-		ending.SequenceObject2 = sequence02;
+		init.AddComponent<Level02_03>().enabled = false;
 		AddPause();
 	}
 }

@@ -12,19 +12,19 @@ public partial class Host
 		GameObject camBoss = MakeCamera("camBoss", 0, 20, -10);
 		camBoss.SetActive(false);
 		GameObject init = Make("Init", 0, 0, 0);
-		AddDialog(init, "Story3.xml");
+		AddDialog(init, "Story3.xml", 0, 0, 0);
 		GameObject music = Music("lair music", "boss music");
 
 		Level03_01 lair = init.AddComponent<Level03_01>();
 		lair.camObject = camObject;
 		lair.camBoss = camBoss;
 		lair.bossIntro = Animated("boss", 0, 0, 50);
-		lair.birdParticles = Make("birdParticles", 0, 0, 0, null, false);
+		lair.birdParticles = Visible("birdParticles", 0, 0, 0, null, false);
 		lair.birds = Make("birds", 0, 0, 0);
-		lair.bird01 = Make("bird01", -1, 0, 0, lair.birds);
-		lair.bird02 = Make("bird02", 1, 0, 0, lair.birds);
-		lair.birdFire = Make("fire", 0, 0, 2, null, false);
-		lair.smoke = Make("smoke", 0, 0, 2, null, false);
+		lair.bird01 = Visible("bird01", -1, 0, 0, lair.birds);
+		lair.bird02 = Visible("bird02", 1, 0, 0, lair.birds);
+		lair.birdFire = Visible("fire", 0, 0, 2, null, false);
+		lair.smoke = Visible("smoke", 0, 0, 2, null, false);
 		lair.camTarget01 = Target("camTarget01", 0, 5, 20);
 		lair.camTarget02 = Target("camTarget02", 0, 3, -12);
 		lair.camTarget03 = Target("camTarget03", 2, 3, -12, -10);
@@ -52,16 +52,18 @@ public partial class Host
 		Level03_02 story = init.AddComponent<Level03_02>();
 		story.enabled = false;
 		story.camObject = camObject;
-		story.sequenceObject02 = Make("sequence02", 0, 0, 0, null, false);
+		//Flappy's story plays through the camera that sequence02 carries.
+		story.sequenceObject02 = Make("sequence02", 0, 2, -6, null, false);
+		MakeCamera("sequenceCam", 0, 2, -6).transform.parent = story.sequenceObject02.transform;
 		story.flappy = Make("flappy", 0, 2, 0, null, false);
 		Show(story.flappy, "birds");
 		story.flappy.AddComponent<BirdsTexture>();
-		story.mrFlap = Make("mrFlap", 0, 2, 0, null, false);
-		story.allBirds = Make("allBirds", 0, 2, 0, null, false);
+		story.mrFlap = Visible("mrFlap", 0, 2, 0, null, false);
+		story.allBirds = Visible("allBirds", 0, 2, 0, null, false);
 		story.camTarget01 = Target("camTargetFlappy", 0, 2, -6);
-		story.speakParticles01 = Make("flappyParticles01", 0, 3, 0, null, false);
-		story.speakParticles02 = Make("flappyParticles02", 1, 3, 0, null, false);
-		story.speakParticles03 = Make("flappyParticles03", 2, 3, 0, null, false);
+		story.speakParticles01 = Visible("flappyParticles01", 0, 3, 0, null, false);
+		story.speakParticles02 = Visible("flappyParticles02", 1, 3, 0, null, false);
+		story.speakParticles03 = Visible("flappyParticles03", 2, 3, 0, null, false);
 		story.music = music;
 		AddPause();
 	}
@@ -69,7 +71,7 @@ public partial class Host
 	void BuildStory4()
 	{
 		GameObject init = Make("Init", 0, 0, 0);
-		AddDialog(init, "Story4.xml");
+		AddDialog(init, "Story4.xml", 0, 0, -40);
 		init.AddComponent<Level04_01>();
 		GameObject music = Music("clone music");
 
@@ -95,6 +97,7 @@ public partial class Host
 		rail.birds07 = parts[6];
 		rail.birds08 = parts[7];
 		rail.lastOne = Solid("lastOne", 0, -2, 0, 1, 1, 1);
+		Show(rail.lastOne, "lastOne");
 		rail.music = music;
 		rail.failSound = Clip("fail");
 		rail.fontSkin = Skin("fontSkin", "restart");
@@ -110,9 +113,8 @@ public partial class Host
 
 		Level04_Shooting shooting = init.AddComponent<Level04_Shooting>();
 		shooting.enabled = false;
-		shooting.birds2D = rail.birdsAll;
 		shooting.cameraOnRails = railCam;
-		shooting.muzzleflashs = Make("muzzleflashes", 0, 0, -19, null, false);
+		shooting.muzzleflashs = Visible("muzzleflashes", 0, 0, -19, null, false);
 		shooting.shootSound = Clip("shot");
 		shooting.successSound = Clip("success");
 		AddPause();
@@ -129,10 +131,14 @@ public partial class Host
 		shaker.speed = 20;
 		shaker.range = 0.15f;
 		GameObject init = Make("Init", 0, 0, 0);
-		AddDialog(init, "Story5.xml");
+		AddDialog(init, "Story5.xml", 0, 0, 0);
 		GameObject music = Music("space music", "attack music", "boss music");
 
 		GameObject birds = Make("birds", 0, 0, 0);
+		//The speakers' particles fly up with the birds.
+		foreach (GameObject particles in init.GetComponent<SpeakVisuals>().speakParticles) {
+			particles.transform.parent = birds.transform;
+		}
 		birds.AddComponent<AudioSource>();
 		SpaceFlap flap = birds.AddComponent<SpaceFlap>();
 		flap.bird1 = Animated("bird1", -1, 0, 0, birds);
@@ -140,7 +146,7 @@ public partial class Host
 		flap.bird3 = Animated("bird3", 1, 0, 0, birds);
 		flap.target01 = Target("flapTarget01", 0, 300, 0);
 		flap.target02 = Target("flapTarget02", 0, 300, 10);
-		flap.speedPartBird = Make("speedPartBird", 0, 0, 0, birds, false);
+		flap.speedPartBird = Visible("speedPartBird", 0, 0, 0, birds, false);
 		flap.wingSound = Clip("wing");
 
 		GameObject uberBoss = Animated("uberBoss", 0, 300, 60, null, false);
@@ -153,16 +159,15 @@ public partial class Host
 		Level05_01 level = init.AddComponent<Level05_01>();
 		level.cam01 = cam01;
 		level.camera01 = camera01;
-		level.bossCam = Engine.Find("bossCam");
 		level.birds = birds;
-		level.backStuff = Make("backStuff", 0, 0, 30);
+		level.backStuff = Visible("backStuff", 0, 0, 30);
 		level.uberBoss = uberBoss;
 		level.boss = Animated("boss", 0, 310, 40);
-		level.shootPipe = Make("shootPipe", 0, 320, 20);
+		level.shootPipe = Visible("shootPipe", 0, 320, 20);
 		level.shootPipe.transform.rotation = Quaternion.Euler(0, 0, -90);
-		level.explosion = Make("explosion", 0, 310, 40, null, false);
+		level.explosion = Visible("explosion", 0, 310, 40, null, false);
 		level.explisionSound = Clip("explosion");
-		level.speedParticle = Make("speedParticle", 0, 300, 0, null, false);
+		level.speedParticle = Visible("speedParticle", 0, 300, 0, null, false);
 		level.camTarget01 = Target("camTarget01", 0, 290, -40);
 		level.camTarget03 = Target("camTarget03", 0, 360, -20);
 		level.camTarget04 = Target("camTarget04", 0, 305, -25);
@@ -171,8 +176,8 @@ public partial class Host
 		level.birdsTarget02 = flap.target02;
 		level.birdsTarget03 = Target("birdsTarget03", 0, 305, -20);
 		level.birdsTarget04 = Target("birdsTarget04", 0, 305, -10);
-		level.muzzleflashes = Make("muzzleflashes", 0, 305, -9, null, false);
-		level.sparks = Make("sparks", 0, 310, 38, null, false);
+		level.muzzleflashes = Visible("muzzleflashes", 0, 305, -9, null, false);
+		level.sparks = Visible("sparks", 0, 310, 38, null, false);
 		level.shootSound = Clip("gun");
 		level.crowSound = Clip("crow");
 		level.bossAngrySound = Clip("boss angry");

@@ -16,7 +16,7 @@ public partial class Host
 		Solid("ground", 0, -1, -7, 200, 1, 10, null, "Level");
 
 		GameObject obstacle = MakeObstacle();
-		GameObject light = Make("light", 0, 10, 0);
+		GameObject light = Visible("light", 0, 10, 0);
 		light.AddComponent<LightRotation>();
 		GameObject sky = Make("sky", 0, 5, 50);
 		Show(sky, "sky");
@@ -38,7 +38,7 @@ public partial class Host
 		daytime.sky = sky;
 		Init game = init.AddComponent<Init>();
 		game.RevMobObj = revMob;
-		game.lvlTile = Make("lvlTile", 0, -2, -5);
+		game.lvlTile = Visible("lvlTile", 0, -2, -5);
 		game.lvlTile.AddComponent<LevelMovement>();
 		game.menu = menu;
 		game.menu2 = menu2;
@@ -54,34 +54,33 @@ public partial class Host
 		Menu titleMenu = menu.AddComponent<Menu>();
 		titleMenu.initObj = init;
 		titleMenu.logo = logo;
-		titleMenu.titleMenu = menu;
 		string[] items = { "story", "start", "online", "rotation", "settings" };
 		for (int i = 0; i < items.Length; i++) {
-			Solid(items[i], -3 + 1.5f * i, 4, -10, 1.2f, 0.6f, 0.2f, menu);
+			Show(Solid(items[i], -3 + 1.5f * i, 4, -10, 1.2f, 0.6f, 0.2f, menu), items[i]);
 		}
 		titleMenu.settingsMenu = Make("settingsMenu", 0, 5, -10, menu);
 		string[] settings = { "lang", "quality", "sound", "stats", "credits", "settingsback" };
 		for (int i = 0; i < settings.Length; i++) {
-			Solid(settings[i], -3.4f + 1.36f * i, 5, -10, 1.1f, 0.5f, 0.2f, titleMenu.settingsMenu);
+			Show(Solid(settings[i], -3.4f + 1.36f * i, 5, -10, 1.1f, 0.5f, 0.2f, titleMenu.settingsMenu), settings[i]);
 		}
-		titleMenu.enObj = Make("en", -3.4f, 5.6f, -10, titleMenu.settingsMenu);
-		titleMenu.deObj = Make("de", -3.4f, 6.1f, -10, titleMenu.settingsMenu);
-		titleMenu.lowObj = Make("low", -2.4f, 5.6f, -10, titleMenu.settingsMenu);
-		titleMenu.mediumObj = Make("medium", -2.04f, 5.6f, -10, titleMenu.settingsMenu);
-		titleMenu.highObj = Make("high", -1.7f, 5.6f, -10, titleMenu.settingsMenu);
-		titleMenu.soundObj = Make("soundOn", -0.68f, 5.6f, -10, titleMenu.settingsMenu);
-		titleMenu.soundOffObj = Make("soundOff", -0.68f, 6.1f, -10, titleMenu.settingsMenu);
+		titleMenu.enObj = Visible("en", -3.4f, 5.6f, -10, titleMenu.settingsMenu);
+		titleMenu.deObj = Visible("de", -3.4f, 6.1f, -10, titleMenu.settingsMenu);
+		titleMenu.lowObj = Visible("low", -2.4f, 5.6f, -10, titleMenu.settingsMenu);
+		titleMenu.mediumObj = Visible("medium", -2.04f, 5.6f, -10, titleMenu.settingsMenu);
+		titleMenu.highObj = Visible("high", -1.7f, 5.6f, -10, titleMenu.settingsMenu);
+		titleMenu.soundObj = Visible("soundOn", -0.68f, 5.6f, -10, titleMenu.settingsMenu);
+		titleMenu.soundOffObj = Visible("soundOff", -0.68f, 6.1f, -10, titleMenu.settingsMenu);
 		titleMenu.settingsMenu.SetActive(false);
 		titleMenu.onlineMenu = Make("onlineMenu", 0, 7, -10, menu);
 		string[] online = { "leader", "medals", "logout", "onlineback" };
 		for (int i = 0; i < online.Length; i++) {
-			Solid(online[i], -2 + 1.33f * i, 7, -10, 1.1f, 0.5f, 0.2f, titleMenu.onlineMenu);
+			Show(Solid(online[i], -2 + 1.33f * i, 7, -10, 1.1f, 0.5f, 0.2f, titleMenu.onlineMenu), online[i]);
 		}
 		titleMenu.onlineMenu.SetActive(false);
 
 		menu2.AddComponent<MenuScore>().initObj = init;
-		Solid("titlemenu", 2.5f, 3.5f, -20, 1.5f, 0.6f, 0.2f, menu2);
-		Solid("restart", 5.2f, 3.5f, -20, 1.5f, 0.6f, 0.2f, menu2);
+		Show(Solid("titlemenu", 2.5f, 3.5f, -20, 1.5f, 0.6f, 0.2f, menu2), "titlemenu");
+		Show(Solid("restart", 5.2f, 3.5f, -20, 1.5f, 0.6f, 0.2f, menu2), "restart");
 
 		GameObject score = Make("pipeScore", 0.5f, 0.5f, 0);
 		score.AddComponent<GUIText>();
@@ -90,8 +89,8 @@ public partial class Host
 		GameObject flipEffect = Make("FlipEffect", 0, 0, 0);
 		flipEffect.AddComponent<Animation>();
 		FlipEffect flips = flipEffect.AddComponent<FlipEffect>();
-		flips.oneeighty2D = Make("180", 0, 0, 0, flipEffect, false);
-		flips.twoseventy2D = Make("270", 0, 0, 0, flipEffect, false);
+		flips.oneeighty2D = Visible("180", 0, 0, 0, flipEffect, false);
+		flips.twoseventy2D = Visible("270", 0, 0, 0, flipEffect, false);
 
 		GameObject crazy = Make("crazyBackground", 0, 5, 40);
 		Show(crazy, "crazy").enabled = false;
@@ -112,11 +111,9 @@ public partial class Host
 		LevelSelect select = Make("LevelSelect", 0, 0, 0).AddComponent<LevelSelect>();
 		select.RevMobObj = revMob;
 		select.camObj = camera;
-		select.bird = Make("bird", 0, 5, -17, camera);
-		select.moveObj = Make("moveObj", 0, 0, 0);
+		select.bird = Visible("bird", 0, 5, -17, camera);
 		select.rayCastPlane = Solid("ground", 35, 0, 0, 400, 0.2f, 400, null, "l");
 		select.unlockedMat = new Material("unlocked");
-		select.lockedMat = new Material("locked");
 		select.levelPipes = new GameObject[8];
 		for (int i = 0; i < 8; i++) {
 			GameObject pipe = Solid((i + 2).ToString(), 10 * i, 14, 0, 2, 10, 2, null, "r");
@@ -163,8 +160,8 @@ public partial class Host
 	{
 		GameObject obstacle = Make("obstacle", 10, 3, -7, null, false);
 		obstacle.AddComponent<ObstacleBehaviour>();
-		Solid("pipeTop", 10, 9.5f, -7, 1.5f, 10, 1.5f, obstacle);
-		Solid("pipeBottom", 10, -3.5f, -7, 1.5f, 10, 1.5f, obstacle);
+		Show(Solid("pipeTop", 10, 9.5f, -7, 1.5f, 10, 1.5f, obstacle), "pipe");
+		Show(Solid("pipeBottom", 10, -3.5f, -7, 1.5f, 10, 1.5f, obstacle), "pipe");
 
 		return obstacle;
 	}

@@ -4,6 +4,7 @@
  * Animation with its states per clip name, and ParticleSystem.
  */
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -35,8 +36,28 @@ namespace UnityEngine
 
 		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
-		public Vector2 GetTextureOffset(string propertyName) { Vector2 v; offsets.TryGetValue(propertyName, out v); return v; }
 		public void SetTextureScale(string propertyName, Vector2 scale) { scales[propertyName] = scale; }
+
+		//Its name, then the colours and the texture offsets and scales set on it.
+		public string Describe()
+		{
+			string text = name;
+			foreach (KeyValuePair<string, Color> c in colors) {
+				text += " " + c.Key + " " + c.Value;
+			}
+			foreach (KeyValuePair<string, Vector2> o in offsets) {
+				text += " " + o.Key + " offset " + Pair(o.Value);
+			}
+			foreach (KeyValuePair<string, Vector2> s in scales) {
+				text += " " + s.Key + " scale " + Pair(s.Value);
+			}
+			return text;
+		}
+
+		static string Pair(Vector2 v)
+		{
+			return string.Format(CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###})", v.x, v.y);
+		}
 	}
 
 	public class Renderer : Component

@@ -1,8 +1,9 @@
 /*
- * Stand-in for the Google Play Games plugin: a sign-in service, not rebuilt. Activate makes it the
- * Social platform; Authenticate signs the local player in and calls back true; ReportProgress and
- * ReportScore keep the best value per id, call back true and print; the two UIs print what they
- * hold. Invitation and TurnBasedMatch are empty.
+ * Stand-in for the Google Play Games plugin, which signs the player in to an online service and
+ * keeps their achievements and scores. Activate makes it the Social platform; Authenticate signs
+ * the local player in and calls back true; SignOut signs them out; ReportProgress and ReportScore
+ * keep the best value per id, call back true and print; the two UIs print what they hold.
+ * Invitation and TurnBasedMatch are empty.
  */
 using System;
 using System.Collections.Generic;

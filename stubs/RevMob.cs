@@ -1,6 +1,7 @@
 /*
- * Stand-in for the RevMob ads SDK: an ad service, not rebuilt. Start gives a session, which gives
- * fullscreen ads and banners; loading, showing and hiding them prints.
+ * Stand-in for the RevMob ads SDK, which loads and shows ads. Start gives a session, which gives
+ * fullscreen ads and banners; no ad is fetched or drawn: loading, showing and hiding one prints an
+ * [ad] line.
  */
 using System.Collections.Generic;
 using UnityEngine;

@@ -49,6 +49,14 @@ public class Play : IDisposable
 
 	public GameObject this[string name] { get { return Host.Find(name); } }
 
+	//The line of `show` for the named object, or null when the screen doesn't show it.
+	public string Seen(string name)
+	{
+		int start = Log.Length;
+		Run("show");
+		return Log.Substring(start).Split('\n').FirstOrDefault(l => l.StartsWith("[see] " + name + " ("));
+	}
+
 	public void Run(params string[] commands)
 	{
 		foreach (string c in commands) {

@@ -4,11 +4,6 @@ using Xunit;
 
 public class Story2Tests
 {
-	static Vector2 Offset(Play play)
-	{
-		return play["flappy"].renderer.material.GetTextureOffset("_MainTex");
-	}
-
 	[Fact]
 	public void Story3BossCutsceneThenFlappysStoryWithItsTextures()
 	{
@@ -17,12 +12,15 @@ public class Story2Tests
 			play.Lines(16);
 			Assert.True(play["Init"].GetComponent<Level03_02>().enabled);
 			Assert.False(play["boss"].activeSelf);
-			Vector2[] offsets = { new Vector2(0, 0.66f), new Vector2(0.34f, 0.67f), new Vector2(0.665f, 0.67f), new Vector2(0.665f, 0.67f),
-				new Vector2(0.33f, 0.34f), new Vector2(0.665f, 0.33f), new Vector2(0, 0), new Vector2(0.34f, 0.01f), new Vector2(0.67f, 0) };
+			string[] offsets = { "(0, 0.66)", "(0.34, 0.67)", "(0.665, 0.67)", null, "(0.33, 0.34)", "(0.665, 0.33)", "(0, 0)", "(0.34, 0.01)", "(0.67, 0)" };
 			for (int e = 1; e <= 9; e++) {
 				play.Lines(1);
-				Assert.Equal(e != 4, play["flappy"].activeSelf);
-				Assert.Equal(offsets[e - 1], Offset(play));
+				string seen = play.Seen("flappy");
+				if (offsets[e - 1] == null) {
+					Assert.Null(seen);
+				} else {
+					Assert.Contains("_MainTex offset " + offsets[e - 1], seen);
+				}
 			}
 			play.Lines(2);
 			Assert.True(play["allBirds"].activeSelf);

@@ -4,21 +4,24 @@ using Xunit;
 
 public class StoryTests
 {
-	//Taps the arrow of the safe lane whenever an enemy comes near the birds.
+	//Holds on the zone of the lane that the next enemy leaves free, which steers the birds there
+	//and shoots, until the condition holds.
 	static void Dodge(Play play, System.Func<bool> until, float seconds)
 	{
 		Transform birds = play["birds"].transform;
 		EnemyManager enemies = play["Init"].GetComponent<EnemyManager>();
+		string held = null;
 		for (int f = 0; f < seconds * 60 && !until(); f++) {
 			GameObject next = enemies.Enemy_pool == null ? null : enemies.Enemy_pool.Where(e => e.activeInHierarchy && e.transform.position.x > birds.position.x - 3).OrderBy(e => e.transform.position.x).FirstOrDefault();
-			bool wantLeft = next != null && next.transform.position.z < -9;
-			bool isLeft = birds.position.z > -9.7f;
-			if (next != null && wantLeft != isLeft && next.transform.position.x < birds.position.x + 40) {
-				play.Run(wantLeft ? "tap r" : "tap l");
+			string zone = next == null ? held ?? "l" : next.transform.position.z < -9 ? "r" : "l";
+			if (zone != held) {
+				play.Run(held == null ? "wait 0" : "release", "hold " + zone);
+				held = zone;
 			} else {
 				play.Host.Frame();
 			}
 		}
+		play.Run("release");
 		Assert.True(until());
 	}
 
@@ -99,6 +102,12 @@ public class StoryTests
 			Assert.False(play["music"].audio.isPlaying);
 			play.Lines(3);
 			Assert.True(play["Init"].GetComponent<Level01_03>().enabled);
+			Obstacles_animated[] tentacles = play["Init"].GetComponent<EnemyManager>().Enemy_pool.Select(e => e.GetComponent<EnemyBehaviour>().AnimatedTentacle.GetComponent<Obstacles_animated>()).ToArray();
+			Dodge(play, () => tentacles.Any(t => t.HitCount == 3), 30);
+			Obstacles_animated killed = tentacles.First(t => t.HitCount == 3);
+			Assert.False(killed.collider.enabled);
+			Assert.Equal(-4, killed.animation["street_tentacle_appears"].speed);
+			Assert.Equal(new[] { "[sound] tentacle hit", "[sound] tentacle hit", "[sound] tentacle dies" }, play.Log.Split('\n').Where(l => l.StartsWith("[sound] tentacle")));
 			Dodge(play, () => !play.Box.hide, 400);
 			play.Lines(1);
 			Assert.True(play["bosshaft"].activeSelf);
@@ -132,31 +141,6 @@ public class StoryTests
 	}
 
 	[Fact]
-	public void BulletsCountOnATentacleAndTheThirdKillsIt()
-	{
-		using (Play play = Play.Story(3)) {
-			StartStory1Wave(play);
-			GameObject tentacle = play["Init"].GetComponent<EnemyManager>().Enemy_pool[0].GetComponent<EnemyBehaviour>().AnimatedTentacle;
-			tentacle.SetActive(true);
-			tentacle.collider.enabled = true;
-			Obstacles_animated animated = tentacle.GetComponent<Obstacles_animated>();
-			for (int hit = 1; hit <= 3; hit++) {
-				GameObject bullet = Engine.Objects.First(o => o.name == "bullet(Clone)" && !o.activeSelf);
-				bullet.transform.parent = null;
-				bullet.transform.position = tentacle.transform.position;
-				bullet.SetActive(true);
-				play.Run("wait 0.1");
-				Assert.Equal(hit, animated.HitCount);
-				Assert.False(bullet.activeSelf);
-				Assert.Equal(hit < 3, tentacle.collider.enabled);
-			}
-			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(play.Log, "tentacle hit").Count);
-			Assert.Equal(-4, tentacle.animation["street_tentacle_appears"].speed);
-			Assert.Contains("[sound] tentacle dies", play.Log);
-		}
-	}
-
-	[Fact]
 	public void DialogSpeaksTheChosenLanguageAndTheSpeakersParticlesFollow()
 	{
 		using (Play play = Play.Story(3, "de")) {
@@ -173,6 +157,7 @@ public class StoryTests
 	[Fact]
 	public void CityBuildingsAreReusedWithRandomTexturesAndTheCameraShakes()
 	{
+		Random.InitState(3);
 		using (Play play = Play.Story(3)) {
 			Transform camera = play["Main Camera"].transform;
 			float low = float.MaxValue, high = float.MinValue;
@@ -188,7 +173,8 @@ public class StoryTests
 			Assert.Equal(8, buildings.Length);
 			play.Until(() => buildings[0].transform.position.x < 0, 15);
 			play.Until(() => buildings[0].transform.position.x > 19, 10);
-			Assert.Contains(buildings, b => b.renderer.material.GetTextureOffset("_MainTex").x + b.renderer.material.GetTextureOffset("_MainTex").y > 0);
+			play.Run("show");
+			Assert.True(play.Log.Split('\n').Where(l => l.StartsWith("[see] building(Clone)")).Select(l => l.Substring(l.IndexOf(") ") + 2)).Distinct().Count() > 1);
 		}
 	}
 
