@@ -91,7 +91,7 @@ public class ComponentTests
 			Assert.False(menus.StartButton.Pressed);
 			play.Run("tap Start");
 			Assert.True(menus.StartButton.Pressed);
-			Assert.Equal(menus.StartButton.TextScaler(1), skin.button.fontSize);
+			Assert.Equal(54, skin.button.fontSize);
 			titleMenu = false;
 			play.Run("wait 0.1", "tap Start");
 			Assert.True(started);

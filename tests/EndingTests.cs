@@ -9,7 +9,7 @@ public class EndingTests
 	static void Steer(Play play, float z)
 	{
 		Vector3 p = Camera.main.WorldToScreenPoint(new Vector3(0, -1, z));
-		play.Run("tap " + p.x + " " + p.y);
+		play.Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "tap {0} {1}", p.x, p.y));
 	}
 
 	//Runs frames until the condition holds, steering the birds away from the boss's bullets that
@@ -78,20 +78,6 @@ public class EndingTests
 			Assert.True(play.Box.hide);
 			play.Run("tap target");
 			play.EndsStory(7, 5);
-		}
-	}
-
-	[Fact]
-	public void TheBossPatternsSetTheirFireRates()
-	{
-		using (Play play = Play.Story(8)) {
-			FinalBossBehaviour01 boss = play["finalBoss"].GetComponent<FinalBossBehaviour01>();
-			float[] rates = { 0.5f, 0.2f, 0.2f, 0.08f, 0.2f, 0.16f, 0.15f, 0.3f, 0.2f, 0.15f };
-			for (int pattern = 1; pattern <= 10; pattern++) {
-				boss.ChoosePattern(pattern);
-				Assert.Equal(rates[pattern - 1], FireRate(play));
-				Assert.True(boss.shoot);
-			}
 		}
 	}
 

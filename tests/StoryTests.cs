@@ -54,7 +54,19 @@ public class StoryTests
 		using (Play play = Play.Story(2)) {
 			play.Run("tap 960 540");
 			play.Until(() => play["player"].GetComponent<Flap>().enabled, 3);
-			Fly(play, () => play["Init"].GetComponent<IntroCutscene02>().enabled);
+			Fly(play, () => IntroCutscene.pipescore == 1340);
+			//From 1340 on no pipe comes back to the start.
+			GameObject[] pipes = play["Init"].GetComponent<ObstacleManager>().Obstacles;
+			float[] x = pipes.Select(p => p.transform.position.x).ToArray();
+			bool newPipe = false;
+			Fly(play, () => {
+				for (int i = 0; i < pipes.Length; i++) {
+					newPipe |= pipes[i].transform.position.x > x[i] + 0.01f;
+					x[i] = pipes[i].transform.position.x;
+				}
+				return play["Init"].GetComponent<IntroCutscene02>().enabled;
+			});
+			Assert.False(newPipe);
 			Assert.Equal(1342, IntroCutscene.pipescore);
 			Assert.False(play["player"].activeSelf);
 			play.Lines(7);
@@ -74,21 +86,6 @@ public class StoryTests
 			Assert.True(play["logo"].activeSelf);
 			Assert.Equal(new Vector3(0, 8, -7), play["player"].transform.position);
 			Assert.Contains(GUI.lastFrame, d => d.kind == "Button" && d.rect.width == Screen.width);
-		}
-	}
-
-	[Fact]
-	public void TheIntrosPipesStopComingAt1340()
-	{
-		using (Play play = Play.Story(2)) {
-			play.Run("tap 960 540");
-			play.Until(() => play["player"].GetComponent<Flap>().enabled, 3);
-			ObstacleManager obstacles = play["Init"].GetComponent<ObstacleManager>();
-			IntroCutscene.pipescore = 1339;
-			Assert.True(obstacles.Endless);
-			IntroCutscene.pipescore = 1340;
-			play.Host.Frame();
-			Assert.False(obstacles.Endless);
 		}
 	}
 
