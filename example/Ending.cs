@@ -42,14 +42,12 @@ public partial class Host
 		birds.AddComponent<AudioSource>();
 		FinalBossBehaviour01 behaviour = finalBoss.AddComponent<FinalBossBehaviour01>();
 		behaviour.cockpit = cockpit;
-		behaviour.birds = birds;
 		GameObject plane = Solid("plane", 0, -1, 0, 60, 0.2f, 60);
 		plane.layer = 8;
 		GameObject targetBirds = Target("targetBirds", 0, 0, 0);
 		Level06_Birdplay play = birds.AddComponent<Level06_Birdplay>();
 		play.enabled = false;
 		play.finalBoss = finalBoss;
-		play.plane = plane;
 		play.initObj = init;
 		play.targetBirds = targetBirds;
 		play.dieSound = Clip("died");

@@ -147,11 +147,9 @@ public partial class Host
 		wave.enabled = false;
 		wave.camObject = camObject;
 		wave.cam_target01 = camGameplay;
-		wave.cam_target02 = camBirds;
 		wave.cam_target03 = camBirds;
 		wave.cam_target04 = camTalk;
 		wave.cam_target05 = camTentacles;
-		wave.cam_target_birds = camBirds;
 		wave.music = music;
 		wave.birds_target01 = level.birds_target01;
 		wave.arrows = arrows;
@@ -169,7 +167,6 @@ public partial class Host
 		tentacles.bosshaft = bosshaft;
 		tentacles.music = music;
 		tentacles.cam_target01 = camGameplay;
-		tentacles.cam_target_birds = camBirds;
 		tentacles.dieSound = Clip("died");
 
 		AddPause();
@@ -187,7 +184,6 @@ public partial class Host
 		level.Cam_birds.SetActive(false);
 		level.cam_target01 = Target("cam_target01", 0, 0, -20);
 		level.cam_target02 = Target("cam_target02", 0, 40, -20);
-		level.cam_target03 = Target("cam_target03", 0, 40, -10);
 		level.birds = Make("birds", -10, 40, 0, null, false);
 		Show(level.birds, "birds");
 		level.birds_target01 = Target("birds_target01", 10, 40, 0);
@@ -227,7 +223,6 @@ public partial class Host
 		end.initObj = init;
 		end.boss = boss;
 		end.dieSound = Clip("boss dies");
-		chase.sequenceObject02 = sequence02;
 
 		Level02_02 bossTalk = init.AddComponent<Level02_02>();
 		bossTalk.enabled = false;
@@ -239,7 +234,6 @@ public partial class Host
 		bossTalk.CamBoss01 = Target("CamBoss01", 0, 10, 20);
 		bossTalk.CamSequence01 = Target("CamSequence01", 0, 15, 0);
 		bossTalk.sequenceObject02 = sequence02;
-		bossTalk.chaseCam = chaseCam;
 		bossTalk.bossAngrySound = Clip("boss angry");
 		bossTalk.bossLaughingSound = Clip("boss laughing");
 		bossTalk.crowSound = Clip("crow");

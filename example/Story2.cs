@@ -29,7 +29,6 @@ public partial class Host
 		lair.camTarget02 = Target("camTarget02", 0, 3, -12);
 		lair.camTarget03 = Target("camTarget03", 2, 3, -12, -10);
 		lair.camTarget04 = Target("camTarget04", 0, 8, -25, 0, 10);
-		lair.camTarget05 = Target("camTarget05", 0, 8, -20);
 		lair.camTarget06 = Target("camTarget06", -4, 3, -12, 15);
 		lair.camTarget07 = Target("camTarget07", 0, 12, 20);
 		lair.camTarget08 = Target("camTarget08", 0, 20, -40, 0, -20);
@@ -80,10 +79,10 @@ public partial class Host
 		railCam.AddComponent<Animation>();
 		railCam.AddComponent<AudioSource>();
 		Level04_Cam rail = railCam.AddComponent<Level04_Cam>();
-		rail.birdsAll = Make("birdsAll", 0, 0, 0);
+		GameObject birdsAll = Make("birdsAll", 0, 0, 0);
 		GameObject[] parts = new GameObject[8];
 		for (int i = 0; i < 8; i++) {
-			parts[i] = Make("birds0" + (i + 1), 0, 0, 0, rail.birdsAll, false);
+			parts[i] = Make("birds0" + (i + 1), 0, 0, 0, birdsAll, false);
 			for (int b = 0; b < 3; b++) {
 				Show(Solid("clone" + (i + 1) + "_" + (b + 1), -3 + 3 * b, 2, 0, 1, 1, 1, parts[i]), "birds");
 			}

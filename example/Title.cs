@@ -38,8 +38,7 @@ public partial class Host
 		daytime.sky = sky;
 		Init game = init.AddComponent<Init>();
 		game.RevMobObj = revMob;
-		game.lvlTile = Visible("lvlTile", 0, -2, -5);
-		game.lvlTile.AddComponent<LevelMovement>();
+		Visible("lvlTile", 0, -2, -5).AddComponent<LevelMovement>();
 		game.menu = menu;
 		game.menu2 = menu2;
 		game.logo = logo;
@@ -112,7 +111,7 @@ public partial class Host
 		select.RevMobObj = revMob;
 		select.camObj = camera;
 		select.bird = Visible("bird", 0, 5, -17, camera);
-		select.rayCastPlane = Solid("ground", 35, 0, 0, 400, 0.2f, 400, null, "l");
+		Solid("ground", 35, 0, 0, 400, 0.2f, 400, null, "l");
 		select.unlockedMat = new Material("unlocked");
 		select.levelPipes = new GameObject[8];
 		for (int i = 0; i < 8; i++) {
