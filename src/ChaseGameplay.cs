@@ -3,9 +3,8 @@
  * start. TouchAction highlights the requested arrow, drops into slow motion and arms a timeout.
  * Until the timeout fires, a tap is raycast against layer 8: hitting the arrow whose name matches
  * the direction restores normal time, and anything else calls Loose. Loose cancels the timeout,
- * flashes red, restarts the music, rewinds the animation and restores normal time for a retry, so
- * a wrong tap loses once. ChaseEnd enables
- * Level02_02 and switches this object off.
+ * so a wrong tap loses once, flashes red, restarts the music, rewinds the animation and restores
+ * normal time for a retry. ChaseEnd enables Level02_02 and switches this object off.
  */
 using UnityEngine;
 
