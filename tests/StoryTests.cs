@@ -15,7 +15,10 @@ public class StoryTests
 			GameObject next = enemies.Enemy_pool == null ? null : enemies.Enemy_pool.Where(e => e.activeInHierarchy && e.transform.position.x > birds.position.x - 3).OrderBy(e => e.transform.position.x).FirstOrDefault();
 			string zone = next == null ? held ?? "l" : next.transform.position.z < -9 ? "r" : "l";
 			if (zone != held) {
-				play.Run(held == null ? "wait 0" : "release", "hold " + zone);
+				if (held != null) {
+					play.Run("release");
+				}
+				play.Run("hold " + zone);
 				held = zone;
 			} else {
 				play.Host.Frame();
