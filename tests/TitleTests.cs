@@ -260,12 +260,11 @@ public class TitleTests
 	public void StatsShowTheSavedTotalsAndHomeGoesBackToTheTitle()
 	{
 		using (Play play = new Play(0)) {
-			for (int round = 0; round < 2; round++) {
-				play.Run(round == 0 ? "tap start" : "tap restart");
-				play.Until(() => play["player"].GetComponent<Flap>().enabled, 3);
-				play.Run("turn player 100", "turn player 100");
-				Die(play);
-			}
+			StartRound(play);
+			play.Run("turn player 100", "turn player 100");
+			Die(play);
+			play.Run("tap restart", "turn player 100", "turn player 100");
+			Die(play);
 			play.Run("tap titlemenu", "tap settings", "tap stats", "wait 0.1");
 			string[] shown = GUI.lastFrame.Where(d => d.kind == "Label").Select(d => d.text).ToArray();
 			string[] expected = { "Best score", "50", "Pipes", "0", "180s", "1", "270s", "0", "360s", "0", "Rounds", "2",
