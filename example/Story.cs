@@ -213,6 +213,8 @@ public partial class Host
 		chase.u = arrows[2];
 		chase.u_r = arrows[3];
 		chase.r = arrows[4];
+		//The chase camera looks down at the boss that the birds chase; the arrows turn with it.
+		chaseCam.transform.rotation = Quaternion.Euler(37, 0, 0);
 
 		GameObject sequence = Visible("sequence", 0, 6, 30, null, false);
 		//The boss's end plays through the camera that sequence02 carries.

@@ -32,7 +32,8 @@ public partial class Host
 		lair.camTarget06 = Target("camTarget06", -4, 3, -12, 15);
 		lair.camTarget07 = Target("camTarget07", 0, 12, 20);
 		lair.camTarget08 = Target("camTarget08", 0, 20, -40, 0, -20);
-		lair.camTarget09 = Target("camTarget09", 0, 30, 0);
+		//Looks up at the boss risen to bossTarget02.
+		lair.camTarget09 = Target("camTarget09", 0, 30, 0, 0, -60);
 		lair.camTarget10 = Target("camTarget10", 0, 3, -8);
 		lair.camTargetFire = Target("camTargetFire", 0, 2, -6);
 		lair.CamBirdsCloseup = closeup;

@@ -38,7 +38,10 @@ public partial class Host
 		daytime.sky = sky;
 		Init game = init.AddComponent<Init>();
 		game.RevMobObj = revMob;
-		Visible("lvlTile", 0, -2, -5).AddComponent<LevelMovement>();
+		//The ground tile scrolls left across what the play camera sees and is set back to its start.
+		LevelMovement ground = Visible("lvlTile", 10, -2, -5).AddComponent<LevelMovement>();
+		ground.setBackAt = -10;
+		ground.setBackTo = 10;
 		game.menu = menu;
 		game.menu2 = menu2;
 		game.logo = logo;

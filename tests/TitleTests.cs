@@ -281,12 +281,12 @@ public class TitleTests
 		using (Play play = new Play(0)) {
 			Transform tile = play["lvlTile"].transform, cloud = play["cloud"].transform;
 			Quaternion turn = play["light"].transform.rotation;
-			play.Until(() => tile.position.x > -30 && tile.position.x < -25, 8);
-			play.Until(() => tile.position.x > -21, 2);
+			play.Until(() => tile.position.x > -10 && tile.position.x < -5, 8);
+			play.Until(() => tile.position.x > 9, 2);
 			Assert.True(Quaternion.Angle(turn, play["light"].transform.rotation) > 1);
-			Assert.Equal(1, play["music"].audio.volume, 1);
 			play.Until(() => cloud.position.x < -14, 20);
 			play.Until(() => cloud.position.x > 19, 1);
+			Assert.Equal(1, play["music"].audio.volume, 1);
 		}
 	}
 }
