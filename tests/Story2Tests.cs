@@ -9,7 +9,10 @@ public class Story2Tests
 	{
 		using (Play play = Play.Story(5)) {
 			play.Run("wait 5.1");
-			play.Lines(16);
+			play.Lines(15);
+			Assert.Equal("Larry", play.Box.NameOfSpeaker);
+			Assert.NotNull(play.Seen("boss"));
+			play.Lines(1);
 			Assert.True(play["Init"].GetComponent<Level03_02>().enabled);
 			Assert.False(play["boss"].activeSelf);
 			string[] offsets = { "(0, 0.66)", "(0.34, 0.67)", "(0.665, 0.67)", null, "(0.33, 0.34)", "(0.665, 0.33)", "(0, 0)", "(0.34, 0.01)", "(0.67, 0)" };

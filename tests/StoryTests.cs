@@ -183,6 +183,7 @@ public class StoryTests
 		play.Until(() => GUI.lastFrame.Any(d => d.kind == "Button" && d.text == "➥"), 10);
 		play.Lines(3);
 		Assert.True(play["chaseCam"].activeSelf);
+		Assert.NotNull(play.Seen("boss"));
 		play.Run("send chaseCam TouchAction r");
 		Assert.Equal(0.1f, Time.timeScale);
 	}
