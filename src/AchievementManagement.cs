@@ -380,8 +380,9 @@ public class AchievementManagement
 		//We check if we are authenticated.
 		if(!Social.localUser.authenticated)
 		{
-			//If we are not we try to login
-			BeSocial();
+			//If we are not we try to login, and show the leaderboard once we are.
+			Social.localUser.Authenticate((bool success) => { if(success) ShowLeaderboard(); });
+			return;
 		}
 
 		//For some reason it was not reporting my score if it was low
@@ -402,8 +403,9 @@ public class AchievementManagement
 		//We check if we are authenticated.
 		if(!Social.localUser.authenticated)
 		{
-			//If we are not we try to login.
-			BeSocial();
+			//If we are not we try to login, and show the achievements once we are.
+			Social.localUser.Authenticate((bool success) => { if(success) ShowAchievements(); });
+			return;
 		}
 		//We check all the achievements.
 		CheckAllAchievements();

@@ -57,7 +57,7 @@ public class BackgroundObjects : MonoBehaviour
 	//This is used to have different textures for our clouds.
 	void StartAction()
 	{
-		textureChoice = Random.Range(0, 5);
+		textureChoice = Random.Range(1, 5);
 
 		switch (textureChoice)
 		{

@@ -6,12 +6,13 @@ public class BirdsTexture : MonoBehaviour
 
 	void Start ()
 	{
-		renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f,0.33f));
 		ChangeTextureUV ();
 	}
 
 	public void ChangeTextureUV ()
 	{
+		//Choice 8 sets a scale of its own, so every choice starts from the usual one.
+		renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f,0.33f));
 		switch(textureChoice)
 		{
 			case 1:

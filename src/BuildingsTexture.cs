@@ -4,7 +4,7 @@ public class BuildingsTexture : MonoBehaviour
 {
 	public static void ChangeTextureUV (GameObject building)
 	{
-		int textureChoice = Random.Range(0,5);
+		int textureChoice = Random.Range(1,5);
 		switch(textureChoice)
 		{
 		case 1:

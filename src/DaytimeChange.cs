@@ -27,7 +27,7 @@ public class DaytimeChange : MonoBehaviour {
 	
 	public void RandomDayTime(){
 		
-		switch (Random.Range(0,4)){
+		switch (Random.Range(1,4)){
 			case 1:
 				
 				sky.renderer.material.SetColor("_Color", dayBlue);

@@ -153,9 +153,9 @@ public class EnemyManager : MonoBehaviour {
 
     void ReUse(GameObject reUseObj)
     {
-        if (distance < 70)
+        if (distance < maxDistance)
         {
-            // distance grows by one per respawn and stops once it reaches 70.
+            // distance grows by one per respawn and stops once it reaches maxDistance.
             distance += 1;
         }
 

@@ -14,6 +14,7 @@ public class Level02_01 : MonoBehaviour {
 	public GameObject birds_target01;
 	
 	bool event01Finished = false;
+	bool birdsFlying = false;
 	
 	void Start () {
 		
@@ -48,6 +49,10 @@ public class Level02_01 : MonoBehaviour {
 			Cam_birds.SetActive(true);
 			camObject.SetActive(false);
 			
+			birdsFlying = true;
+		}
+		
+		if(birdsFlying){
 			birds.transform.position = Vector3.Lerp(birds.transform.position,birds_target01.transform.position,Time.deltaTime * 0.1f);
 		}
 		

@@ -42,9 +42,13 @@ public class XMLReader {
 		// dialog element.
 		xmlReader.Read();
 				
+		//Set when a Skip already stands on the next node, which is then tested without reading on
+		bool skipped = false;
+		
 		//Do as long as we have nodes
-		while (xmlReader.Read())
+		while (skipped || xmlReader.Read())
 		{	
+			skipped = false;
 			//Find the node with the element dialog
 			if (xmlReader.IsStartElement("dialog")) 
 			{
@@ -60,6 +64,7 @@ public class XMLReader {
 					// Skip jumps past the whole non-matching element, including its text children.
 					xmlReader.Skip();
 					readLines = false;
+					skipped = !xmlReader.EOF;
 				}
 			}
 			

@@ -30,6 +30,10 @@ public class DialogTests
 		reader.ReadXML(new TextAsset(Xml), "2", "en");
 		Assert.Equal(new[] { "Bye" }, reader.DialogText);
 		Assert.Equal(new[] { 7 }, reader.EventID);
+
+		//With no whitespace between them, the dialog right after a skipped one is still read.
+		reader.ReadXML(new TextAsset(Xml.Replace("\r", "").Replace("\n", "").Replace("\t", "")), "1", "de");
+		Assert.Equal(new[] { "Hallo" }, reader.DialogText);
 	}
 
 	[Fact]

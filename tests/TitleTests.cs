@@ -187,11 +187,7 @@ public class TitleTests
 			play.Run("turn player 100", "turn player 100");
 			Assert.Equal(1, Init.oneeightyscore);
 			Die(play);
-			//A restart picks a time of day at random, one of four leaving the sky as it was.
-			for (int i = 0; i < 20 && !play.Seen("sky").Contains("_Color"); i++) {
-				play.Run("tap restart");
-				Die(play);
-			}
+			//A restart picks one of the three times of day at random.
 			string[] times = { "RGBA(0, 0.584, 1, 0.004)", "RGBA(0.529, 0, 1, 0.004)", "RGBA(1, 0.518, 0, 0.004)" };
 			Assert.Contains(times, t => play.Seen("sky").Contains("_Color " + t));
 			play.Run("tap titlemenu");
