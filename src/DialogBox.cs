@@ -278,17 +278,17 @@ public class DialogBox : MonoBehaviour
 				reachedEnd = false;
 				
 				//The name of the speaker is on the first position
-				nameOfSpeaker = (string)(dialogGetter.NamesText[0]);
+				nameOfSpeaker = dialogGetter.NamesText[0];
 				// The three lists are parallel, so taking index 0 from each and removing it keeps
 				// them aligned for the next call.
 				dialogGetter.NamesText.RemoveAt(0); //Remove the name from the list so that we dont need to know the position
 				
 				//The text for the speaker is on the first position
-				dialog = (string)dialogGetter.DialogText[0];
+				dialog = dialogGetter.DialogText[0];
 				dialogGetter.DialogText.RemoveAt(0); //Remove the text from the list so that we dont need to know the position
 				
 				//The eventID for the speaker is on the first position
-				eventID = (int)dialogGetter.EventID[0];
+				eventID = dialogGetter.EventID[0];
 				dialogGetter.EventID.RemoveAt(0); //Remove the eventID from the list so that we dont need to know the position
 				
 				
@@ -334,7 +334,7 @@ public class DialogBox : MonoBehaviour
         bool finishedSound = true;
 		
 		//If we have a letterSound set in the inspector
-		if ((AudioClip)letterSound != null) 
+		if (letterSound != null) 
 		{
 			//Play the sound for the whole text
 			audio.clip = letterSound;

@@ -167,7 +167,7 @@ public class EnemyManager : MonoBehaviour {
             // still travel toward negative x.
             reUseObj.transform.eulerAngles = new Vector3(0, 180, 0);
 
-            reUseObj.GetComponent<EnemyBehaviour>().speed = (int)(-speed);
+            reUseObj.GetComponent<EnemyBehaviour>().speed = -speed;
 
             // The current y is kept, so the vertical bob continues from where it was.
             reUseObj.transform.position = new Vector3(setBackTo, reUseObj.transform.position.y, enemeyRightZ);
@@ -177,7 +177,7 @@ public class EnemyManager : MonoBehaviour {
         {
             reUseObj.transform.eulerAngles = new Vector3(0, 0, 0);
 
-            reUseObj.GetComponent<EnemyBehaviour>().speed = (int)(speed);
+            reUseObj.GetComponent<EnemyBehaviour>().speed = speed;
 
             reUseObj.transform.position = new Vector3(setBackTo, reUseObj.transform.position.y, 0);
         }

@@ -46,7 +46,7 @@ public class GUIScript : MonoBehaviour {
 	
 	private bool AdvancedButton(GUISkin skin, float fontSize, float widthPos, float heightPos, float width, float height, string text){
 		GUI.skin = skin;
-		fontSkin.button.fontSize = (int)TextScaler(fontSize);
+		fontSkin.button.fontSize = TextScaler(fontSize);
 		if (GUI.Button (new Rect (Screen.width*0.2f, Screen.height*0.3f, Screen.width*0.6f, Screen.height*0.09f), text)){
 			print("pressed "+ text);
 			return true;

@@ -12,8 +12,7 @@ public class IntroBird : MonoBehaviour {
 	
 	// Update is called once per frame
 	void LateUpdate () {
-		bool pressedFire1 = Input.GetButtonDown("Fire1");
-		if (pressedFire1){
+		if (Input.GetButtonDown("Fire1")){
 			rigidbody.velocity = Vector3.zero;
 			rigidbody.AddForce(Vector3.up * 500);
 			animation.Play("fly");
