@@ -50,8 +50,8 @@ public class Level05_01 : MonoBehaviour
 	
 	void Start()
 	{
-		base.GetComponent<DialogBox>().Launguage = PlayerPrefs.GetString("lang");
-		base.GetComponent<DialogBox>().enabled = true;
+		GetComponent<DialogBox>().Launguage = PlayerPrefs.GetString("lang");
+		GetComponent<DialogBox>().enabled = true;
 		birds.GetComponent<SpaceFlap>().enabled = false;
 		CameraFade.StartAlphaFade( Color.black, true, 15, 0F);
 		tempY = birds.transform.position.y;
@@ -79,22 +79,22 @@ public class Level05_01 : MonoBehaviour
 	void Update()
 	{
 		//Story logic control
-		switch(base.GetComponent<DialogBox>().EventID)
+		switch(GetComponent<DialogBox>().EventID)
 		{
 		case 1:
 			//Starts gameplay
-			base.GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().EventID = 0;
 			music.GetComponent<MusicControl>().PlayMusic(0,0.7f,true,true);
 			birds.GetComponent<SpaceFlap>().enabled = true;
-			base.GetComponent<DialogBox>().Hide = true;
-			base.GetComponent<DialogBox>().Skippable = false;
+			GetComponent<DialogBox>().Hide = true;
+			GetComponent<DialogBox>().Skippable = false;
 			break;
 			
 		case 2:
 			//Gameplay - first interval
-			base.GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().EventID = 0;
 			music.GetComponent<MusicControl>().PlayMusic(1,0.7f,true,true);
-			base.GetComponent<DialogBox>().Hide = true;
+			GetComponent<DialogBox>().Hide = true;
 			CameraFade.StartAlphaFade( Color.white, true, 2f, 0F);
 			camFollow = false;
 			backStuff.SetActive(false);
@@ -104,14 +104,14 @@ public class Level05_01 : MonoBehaviour
 			
 		case 3:
 			//Boss apears - seen from behind
-			base.GetComponent<DialogBox>().EventID = 0;
-			base.GetComponent<DialogBox>().Hide = true;
+			GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().Hide = true;
 			uberBoss.SetActive(true);
 			break;
 			
 		case 4:
 			//Transition - Boss attacks
-			base.GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().EventID = 0;
 			event05Finished = true;
 			CameraFade.StartAlphaFade( Color.white, true, 1f, 0F);
 			speedParticle.SetActive(true);
@@ -123,14 +123,14 @@ public class Level05_01 : MonoBehaviour
 
 		case 5:
 			//Boss Attack Gameplay
-			base.GetComponent<DialogBox>().EventID = 0;
-			base.GetComponent<DialogBox>().Hide = true;
+			GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().Hide = true;
 			event06Finished = false;
 			break;
 			
 		case 6:
 			//Boss gets angry
-			base.GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().EventID = 0;
 			CameraFade.StartAlphaFade( Color.red, true, 1f, 0F);
 			audio.PlayOneShot(bossAngrySound);
 			boss.animation.Play("boss_angry");
@@ -138,41 +138,41 @@ public class Level05_01 : MonoBehaviour
 			
 		case 7:
 			//Boss gets normal
-			base.GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().EventID = 0;
 			boss.animation.Play("boss_idle");
 			break;
 			
 		case 8:
-			base.GetComponent<DialogBox>().EventID = 0;
-			base.GetComponent<DialogBox>().Hide = true;
+			GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().Hide = true;
 			music.GetComponent<MusicControl>().PlayMusic(2,0.7f,true,false);
 			uberBoss.animation["Level05_boss01"].speed = 1f;
 			break;
 			
 		case 9:
 			//Boss stunned
-			base.GetComponent<DialogBox>().EventID = 0;
-			base.GetComponent<DialogBox>().Hide = true;
+			GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().Hide = true;
 			event09Finished = false;
 			break;
 			
 		case 10:
 			//Shooting gameplay starts
-			base.GetComponent<DialogBox>().EventID = 0;
-			base.GetComponent<DialogBox>().Hide = true;
+			GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().Hide = true;
 			audio.volume = 0.5f;
 			audio.clip = shootSound;
 			event11Finished = false;
 			break;
 			
 		case 11:
-			base.GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().EventID = 0;
 			boss.animation.Play("boss_idle");
 			break;
 			
 		case 12:
 			//Game finishes - loads next level
-			base.GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().EventID = 0;
 			audio.PlayOneShot(bossLaughingSound);
 			boss.animation.Play("boss_laughing");
 			if(PlayerPrefs.GetInt("storyProgress") < 6)PlayerPrefs.SetInt("storyProgress",6);
@@ -196,14 +196,14 @@ public class Level05_01 : MonoBehaviour
 			{
 				getLine = false;
 				audio.PlayOneShot(crowSound);
-				base.GetComponent<DialogBox>().GetLine();
-				base.GetComponent<DialogBox>().Hide = false;
+				GetComponent<DialogBox>().GetLine();
+				GetComponent<DialogBox>().Hide = false;
 			}
 			if(birds.transform.position.y >= 70f)
 			{
 				getLine = true;
-				base.GetComponent<DialogBox>().Hide = true;
-				base.GetComponent<DialogBox>().GetLine();
+				GetComponent<DialogBox>().Hide = true;
+				GetComponent<DialogBox>().GetLine();
 				event01Finished = true;
 				event02Finished = false;
 			}
@@ -214,14 +214,14 @@ public class Level05_01 : MonoBehaviour
 			{
 				getLine = false;
 				audio.PlayOneShot(crowSound);
-				base.GetComponent<DialogBox>().GetLine();
-				base.GetComponent<DialogBox>().Hide = false;
+				GetComponent<DialogBox>().GetLine();
+				GetComponent<DialogBox>().Hide = false;
 			}
 			if(birds.transform.position.y >= 170f)
 			{
 				getLine = true;
-				base.GetComponent<DialogBox>().Hide = true;
-				base.GetComponent<DialogBox>().GetLine();
+				GetComponent<DialogBox>().Hide = true;
+				GetComponent<DialogBox>().GetLine();
 				event02Finished = true;
 				event03Finished = false;
 			}
@@ -232,13 +232,13 @@ public class Level05_01 : MonoBehaviour
 			{
 				getLine = false;
 				audio.PlayOneShot(crowSound);
-				base.GetComponent<DialogBox>().GetLine();
-				base.GetComponent<DialogBox>().Hide = false;
+				GetComponent<DialogBox>().GetLine();
+				GetComponent<DialogBox>().Hide = false;
 			}
 			if(birds.transform.position.y >= 250f)
 			{
-				base.GetComponent<DialogBox>().Hide = true;
-				base.GetComponent<DialogBox>().GetLine();
+				GetComponent<DialogBox>().Hide = true;
+				GetComponent<DialogBox>().GetLine();
 				event03Finished = true;
 				event04Finished = false;
 			}
@@ -249,12 +249,12 @@ public class Level05_01 : MonoBehaviour
 			{
 				music.GetComponent<MusicControl>().FadeOutMusic();
 				CameraFade.StartAlphaFade( Color.white, true, 1f, 0F, delegate () {
-					base.GetComponent<DialogBox>().GetLine();
-					base.GetComponent<DialogBox>().Hide = false;
-					base.GetComponent<DialogBox>().GetLine();
+					GetComponent<DialogBox>().GetLine();
+					GetComponent<DialogBox>().Hide = false;
+					GetComponent<DialogBox>().GetLine();
 					audio.PlayOneShot(crowSound);
 				});
-				base.GetComponent<DialogBox>().Skippable = true;
+				GetComponent<DialogBox>().Skippable = true;
 				birds.transform.position = birdsTarget01.transform.position;
 				birds.GetComponent<SpaceFlap>().SetAnimSpeed(1f);
 				birds.GetComponent<SpaceFlap>().enabled = false;
@@ -272,8 +272,8 @@ public class Level05_01 : MonoBehaviour
 			if(Mathf.Abs(birds.transform.position.z-birdsTarget02.transform.position.z) < 1f)
 			{
 				CameraFade.StartAlphaFade( Color.white, true, 1f, 0F, delegate () {
-					base.GetComponent<DialogBox>().GetLine();
-					base.GetComponent<DialogBox>().Hide = false;
+					GetComponent<DialogBox>().GetLine();
+					GetComponent<DialogBox>().Hide = false;
 					audio.PlayOneShot(crowSound);
 				});
 				birds.GetComponent<SpaceFlap>().enabled = false;
@@ -299,8 +299,8 @@ public class Level05_01 : MonoBehaviour
 			if(Mathf.Abs(birds.transform.position.z-birdsTarget04.transform.position.z) < 1f)
 			{
 				event08Finished = true;
-				base.GetComponent<DialogBox>().Hide = false;
-				base.GetComponent<DialogBox>().GetLine();
+				GetComponent<DialogBox>().Hide = false;
+				GetComponent<DialogBox>().GetLine();
 			}
 		}
 		if(!event09Finished)
@@ -322,8 +322,8 @@ public class Level05_01 : MonoBehaviour
 			{
 				shootPipe.SetActive(false);
 				event10Finished = true;
-				base.GetComponent<DialogBox>().Hide = false;
-				base.GetComponent<DialogBox>().GetLine();
+				GetComponent<DialogBox>().Hide = false;
+				GetComponent<DialogBox>().GetLine();
 			}
 		}
 		if(!event11Finished)
@@ -347,8 +347,8 @@ public class Level05_01 : MonoBehaviour
 				camera01.GetComponent<CameraShaker>().enabled = false;
 				boss.animation.Play("boss_laughing");
 				
-				base.GetComponent<DialogBox>().Hide = false;
-				base.GetComponent<DialogBox>().GetLine();
+				GetComponent<DialogBox>().Hide = false;
+				GetComponent<DialogBox>().GetLine();
 				audio.PlayOneShot(bossLaughingSound);
 			}
 		}
@@ -359,14 +359,14 @@ public class Level05_01 : MonoBehaviour
 	void StartDialog()
 	{
 		CameraFade.StartAlphaFade( Color.white, true, 1f, 0F);
-		base.GetComponent<DialogBox>().Hide = false;
-		base.GetComponent<DialogBox>().GetLine();
+		GetComponent<DialogBox>().Hide = false;
+		GetComponent<DialogBox>().GetLine();
 	}
 	void UnhideDialog()
 	{
 		CameraFade.StartAlphaFade( Color.white, true, 1f, 0F);
-		base.GetComponent<DialogBox>().Hide = false;
-		base.GetComponent<DialogBox>().GetLine();
+		GetComponent<DialogBox>().Hide = false;
+		GetComponent<DialogBox>().GetLine();
 	}
 
 	public bool Event07Finished

@@ -25,8 +25,8 @@ public class Level06_01 : MonoBehaviour
 
 	void Start()
 	{
-		base.GetComponent<DialogBox>().Launguage = PlayerPrefs.GetString("lang");
-		base.GetComponent<DialogBox>().enabled = true;
+		GetComponent<DialogBox>().Launguage = PlayerPrefs.GetString("lang");
+		GetComponent<DialogBox>().enabled = true;
 		CameraFade.StartAlphaFade( Color.black, true, 5f, 0F, delegate () {
 			event01Finished = false;
 		});
@@ -34,12 +34,12 @@ public class Level06_01 : MonoBehaviour
 
 	void Update()
 	{
-		switch(base.GetComponent<DialogBox>().EventID)
+		switch(GetComponent<DialogBox>().EventID)
 		{
 		case 1:
 			//Boss Dialog finish -> move camera to Boss closeup
-			base.GetComponent<DialogBox>().EventID = 0;
-			base.GetComponent<DialogBox>().Hide = true;
+			GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().Hide = true;
 			audio.PlayOneShot(crowSound);
 			event02Finished = true;
 			event03Finished = false;
@@ -48,7 +48,7 @@ public class Level06_01 : MonoBehaviour
 
 		case 2:
 			//move camera to birds and start dialog with birds
-			base.GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().EventID = 0;
 			finalBoss.GetComponent<FinalBossBehaviour01>().enabled = false;
 			CameraFade.StartAlphaFade( Color.white, true, 1f, 0F);
 			ChangeCamTarget(camTarget02);
@@ -57,29 +57,29 @@ public class Level06_01 : MonoBehaviour
 
 		case 3:
 			//Birds dialog done -> move camera to birds
-			base.GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().EventID = 0;
 			CameraFade.StartAlphaFade( Color.red, true, 1f, 0F);
 			finalBoss.GetComponent<FinalBossBehaviour01>().enabled = true;
 			break;
 
 		case 4:
 			//Boss dialog done -> move camera to gameplay camera
-			base.GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().EventID = 0;
 			ChangeCamTarget(camTarget03);
 			break;
 
 		case 5:
 			//Birds dialog done -> move camera to gameplay camera
-			base.GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().EventID = 0;
 			event03Finished = true;
-			base.GetComponent<DialogBox>().Hide = true;
+			GetComponent<DialogBox>().Hide = true;
 			CameraFade.StartAlphaFade( Color.white, true, 1f, 0F);
 			ChangeCamTarget(camGameplay);
 			birds.GetComponent<Level06_Birdplay>().enabled = true;
 			speedStars02.SetActive(true);
 			arrows.SetActive(true);
 			music.GetComponent<MusicControl>().PlayMusic(1,0.7f,true,false);
-			base.GetComponent<Level06_01>().enabled = false;
+			GetComponent<Level06_01>().enabled = false;
 			break;
 		}
 
@@ -94,8 +94,8 @@ public class Level06_01 : MonoBehaviour
 				event01Finished = true;
 				event02Finished = false;
 				CameraFade.StartAlphaFade( Color.red, true, 1f, 0F);
-				base.GetComponent<DialogBox>().GetLine();
-				base.GetComponent<DialogBox>().Hide = false;
+				GetComponent<DialogBox>().GetLine();
+				GetComponent<DialogBox>().Hide = false;
 				boss.animation.Play("boss_laughing02");
 				audio.PlayOneShot(bossLaughingSound);
 			}
@@ -115,8 +115,8 @@ public class Level06_01 : MonoBehaviour
 		{
 			if(CameraTargetLerp(camTarget03,2f))
 			{
-				base.GetComponent<DialogBox>().Hide = false;
-				base.GetComponent<DialogBox>().GetLine();
+				GetComponent<DialogBox>().Hide = false;
+				GetComponent<DialogBox>().GetLine();
 				event03Finished = true;
 			}
 		}

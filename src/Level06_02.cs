@@ -40,11 +40,11 @@ public class Level06_02 : MonoBehaviour
 
 	void Update()
 	{
-		switch(base.GetComponent<DialogBox>().EventID)
+		switch(GetComponent<DialogBox>().EventID)
 		{
 		case 6:
 			//Boss gets angry - teasing show
-			base.GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().EventID = 0;
 			ChangeCamTarget(camTargetBoss);
 			boss.animation.Play("boss_angry");
 			audio.PlayOneShot(bossAngrySound);
@@ -52,15 +52,15 @@ public class Level06_02 : MonoBehaviour
 			
 		case 7:
 			//show birds
-			base.GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().EventID = 0;
 			ChangeCamTarget(camTargetBirds);
 			audio.PlayOneShot(crowSound);
 			break;
 			
 		case 8:
 			//Boss gets normal - start gameplay
-			base.GetComponent<DialogBox>().EventID = 0;
-			base.GetComponent<DialogBox>().Hide = true;
+			GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().Hide = true;
 			finalBoss.GetComponent<FinalBossBehaviour01>().enabled = true;
 			camMain.SetActive(false);
 			birds.SetActive(false);
@@ -69,8 +69,8 @@ public class Level06_02 : MonoBehaviour
 			
 		case 9:
 			//Gameplay starts
-			base.GetComponent<DialogBox>().EventID = 0;
-			base.GetComponent<DialogBox>().Hide = true;
+			GetComponent<DialogBox>().EventID = 0;
+			GetComponent<DialogBox>().Hide = true;
 			event05Finished = false;
 			break;
 		}
@@ -114,8 +114,8 @@ public class Level06_02 : MonoBehaviour
 			birds.transform.position = birdtarget04.transform.position;
 			birds.transform.rotation = birdtarget04.transform.rotation;
 			camDefeat2.SetActive(true);
-			base.GetComponent<DialogBox>().Hide = false;
-			base.GetComponent<DialogBox>().GetLine();
+			GetComponent<DialogBox>().Hide = false;
+			GetComponent<DialogBox>().GetLine();
 		
 		}
 

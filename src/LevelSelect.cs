@@ -51,12 +51,12 @@ public class LevelSelect : MonoBehaviour {
 		if(move ==true){
 			MoveToPos();
 		}
-		if(UnityEngine.Input.GetButton("Fire1")){
+		if(Input.GetButton("Fire1")){
 			click=true;
 		}else{
 			click =false;
 		}
-		if(UnityEngine.Input.GetButtonUp("Fire1"))
+		if(Input.GetButtonUp("Fire1"))
 		{
 			//Pos zum nächsten LevelPunkt
 			compareDist1 = Mathf.Abs(targetXPos - levelPipes[0].transform.position.x);

@@ -35,7 +35,7 @@ public class Menu : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(UnityEngine.Input.GetButtonUp("Fire1"))
+		if(Input.GetButtonUp("Fire1"))
 		{
 			MenuSelect();
 		}

@@ -8,7 +8,7 @@ public class MenuScore : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(UnityEngine.Input.GetButtonUp("Fire1"))
+		if(Input.GetButtonUp("Fire1"))
 		{
 			MenuSelect();
 		}

@@ -53,8 +53,8 @@ public class ObstacleManager : MonoBehaviour {
 	}
 
 	void CheckPipeScoreInit(){
-		if(base.GetComponent<Init>().player!=null){
-			if(obstacles[scoreObj].transform.position.x < base.GetComponent<Init>().player.transform.position.x){
+		if(GetComponent<Init>().player!=null){
+			if(obstacles[scoreObj].transform.position.x < GetComponent<Init>().player.transform.position.x){
 				Init.pipescore++;
 				if(scoreObj+1==obstacleCount){
 					scoreObj=0;
@@ -66,8 +66,8 @@ public class ObstacleManager : MonoBehaviour {
 	}
 
 	void CheckPipeScoreStory(){
-		if(base.GetComponent<IntroCutscene>().player!=null){
-			if(obstacles[scoreObj].transform.position.x < base.GetComponent<IntroCutscene>().player.transform.position.x){
+		if(GetComponent<IntroCutscene>().player!=null){
+			if(obstacles[scoreObj].transform.position.x < GetComponent<IntroCutscene>().player.transform.position.x){
 				IntroCutscene.pipescore++;
 				if(scoreObj+1==obstacleCount){
 					scoreObj=0;
