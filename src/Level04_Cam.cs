@@ -5,8 +5,7 @@ public class Level04_Cam : MonoBehaviour {
 	public GameObject birdsAll;
 	public GameObject birds01;
 	public GameObject birds02;
-	public GameObject
-	 birds03;
+	public GameObject birds03;
 	public GameObject birds04;
 	public GameObject birds05;
 	public GameObject birds06;
